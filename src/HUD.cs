@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class HUD : MonoBehaviour 
+{
+	GameObject passButtonsLeft;
+	GameObject passButtonsRight;
+	GameObject failButtonsLeft;
+	GameObject failButtonsRight;
+	
+	GameObject buttonsLeft;
+	GameObject buttonsRight;
+	
+	int rotateBallButtons=1;
+	int rotatePassButtons=0;
+	int rotateFailButtons=0;
+	
+	void Start()
+	{
+		buttonsLeft = (GameObject)transform.Find("buttonsLeft").gameObject;
+		buttonsRight = (GameObject)transform.Find("buttonsRight").gameObject;
+		passButtonsLeft = (GameObject)transform.Find("passButtonsLeft").gameObject;
+		passButtonsRight = (GameObject)transform.Find("passButtonsRight").gameObject;
+		failButtonsLeft = (GameObject)transform.Find("failButtonsLeft").gameObject;
+		failButtonsRight = (GameObject)transform.Find("failButtonsRight").gameObject;
+		
+		rotateButtons(rotateBallButtons,rotatePassButtons,rotateFailButtons);
+	}
+	
+	public void rotateButtons(int rotateBallButtons, int rotatePassButtons, int rotateFailButtons)
+	{
+		if (rotateBallButtons == -1)
+		{
+			
+			buttonsLeft.transform.localEulerAngles = new Vector3(0, 180, 0);
+			buttonsRight.transform.localEulerAngles = new Vector3(0, 180, 0);
+		}
+		else if (rotateBallButtons == 1)
+		{
+			buttonsLeft.transform.localEulerAngles = new Vector3(0, 0, 0);
+			buttonsRight.transform.localEulerAngles = new Vector3(0, 0, 0);
+		}
+		if (rotatePassButtons == -1)
+		{
+			
+			passButtonsLeft.transform.localEulerAngles = new Vector3(0, 180, 0);
+			passButtonsRight.transform.localEulerAngles = new Vector3(0, 180, 0);
+		}
+		else if (rotatePassButtons == 1)
+		{
+			passButtonsLeft.transform.localEulerAngles = new Vector3(0, 0, 0);
+			passButtonsRight.transform.localEulerAngles = new Vector3(0, 0, 0);
+		}
+		if (rotateFailButtons == -1)
+		{
+			
+			failButtonsLeft.transform.localEulerAngles = new Vector3(0, 180, 0);
+			failButtonsRight.transform.localEulerAngles = new Vector3(0, 180, 0);
+		}
+		else if (rotateFailButtons == 1)
+		{
+			failButtonsLeft.transform.localEulerAngles = new Vector3(0, 0, 0);
+			failButtonsRight.transform.localEulerAngles = new Vector3(0, 0, 0);
+		}
+		
+	}
+	
+	
+}
