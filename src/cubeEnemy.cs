@@ -166,7 +166,7 @@ public class cubeEnemy : MonoBehaviour
         {
             playerSphere thePlayer =(playerSphere)otherObject.gameObject.GetComponent("playerSphere");
 
-            if(thePlayer.playerType==playerSphere.PlayerType.norm || thePlayer.playerType == playerSphere.PlayerType.boomMini || thePlayer.playerType == playerSphere.PlayerType.homing)
+            if(thePlayer.playerType==playerSphere.PlayerType.normal || thePlayer.playerType == playerSphere.PlayerType.boomMini || thePlayer.playerType == playerSphere.PlayerType.homing)
             {
                 if (cubeState != CubeState.sploding)
                 {

@@ -4,7 +4,7 @@ using System.Collections;
 public class playerSphere : MonoBehaviour 
 {
 	
-	public enum SphereState {lifting,readyToLaunch,launched,idle};
+	public enum SphereState {lifting,readyToLaunch,launched,idle,title};
 	public SphereState sphereState;
 	
 	public enum PlayerType {normal, boom,heavy,homing,ice, decoy,boomMini, noDamage};
