@@ -157,6 +157,16 @@ public class playerSphere : MonoBehaviour
 			if(otherObject.gameObject.tag == "floor")
 			{
 				AudioManager.instance.playSphereBounceSound();
+				LevelManager.enemyTarget = gameObject;
+				AudioManager.instance.playDecoyHeartSound();
+			}
+			if(otherObject.gameObject.tag == "enemy")
+			{
+				Vector3 currentPos = new Vector3(transform.position.x,transform.position.y + .2f,transform.position.z);
+				GameObject breakClone = (GameObject) Instantiate(decoyBreak, currentPos, Quaternion.identity);
+				breakClone.transform.rotation = transform.rotation;
+				
+				DestroySphere(1.0f);
 			}
 		}
 	}
