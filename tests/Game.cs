@@ -84,9 +84,16 @@ static class Game
 			Bootstrap();
 			new GameObject("LevelManager").AddComponent<LevelManager>();
 			GameObject parent = Make("mainCameraParent", new Vector3(0, 1, -8), "mainCameraParent");
+			parent.AddComponent<mainCamera>();
 			GameObject camera = Make("Main Camera", Vector3.zero, "MainCamera", 0, parent.transform);
 			camera.AddComponent<Camera>();
 			camera.AddComponent<touchManager>();
+			GameObject menu = Make("menu", new Vector3(0, 1, 0), "Untagged", 0, Make("HUD", new Vector3(0, 0, 4), "Untagged", 0, parent.transform).transform);
+			Box("menuPause", new Vector3(-.04f, -.04f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, menu.transform).AddComponent<menuPause>();
+			Box("menuClose", new Vector3(.5f, -.04f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, menu.transform).AddComponent<menuPause>();
+			Make("menuBottom", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
+			Make("menuTop", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
+			Make("tutorial", Vector3.zero, "tutorial").AddComponent<tutorial>();
 			Make("lifter", new Vector3(0, -0.35f, 0), "lifter").AddComponent<lifter>();
 			Box("flickPad", Vector3.zero, new Vector3(3, 1.5f, .1f), "flickPad", 11).AddComponent<flickPad>();
 			if (more != null) more();

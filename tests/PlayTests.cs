@@ -62,3 +62,72 @@ public class PlayTests
 		Assert.Equal(1, LevelManager.sphereDecoyUsed);
 	}
 }
+
+public class AimTests
+{
+	static GameObject Icon(string name, GameObject group)
+	{
+		GameObject icon = Game.Make(name, Vector3.zero, "Untagged", 0, group.transform);
+		icon.AddComponent<Renderer>();
+		return icon;
+	}
+
+	[Fact]
+	public void SwipeTurnsTheCameraWithinItsLimitsAndThePauseMenuSwitchesInvertAndTilt()
+	{
+		Game.Reset();
+		Game.Level("Level1_2", () => {
+			Game.Box("swipePad", new Vector3(0, 1, 5), new Vector3(40, 30, .1f), "Untagged", 11).AddComponent<swipePad>();
+			GameObject menu = GameObject.Find("mainCameraParent").transform.Find("HUD/menu").gameObject;
+			GameObject settings = Game.Make("settings", Vector3.zero, "Untagged", 0, menu.transform);
+			foreach (string icon in new[] { "menuSwipeOn", "menuTiltOn", "menuCalibrate", "menuSwipe", "menuInvert", "menuCalibrateText", "menuInvertText" }) Icon(icon, settings);
+			Game.Box("buttonSwipeOrTilt", new Vector3(-1, -.5f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, settings.transform).AddComponent<buttonSwipeOrTilt>();
+			Game.Box("buttonCalibrateInvert", new Vector3(1, -.5f, 0), new Vector3(.3f, .3f, .1f), "buttonCalibrate", 11, settings.transform).AddComponent<buttonCalibrateInvert>();
+		});
+		Transform cameraParent = GameObject.Find("mainCameraParent").transform;
+		GameObject pad = GameObject.Find("swipePad");
+		Transform settings = cameraParent.Find("HUD/menu/settings");
+
+		Game.Drag(pad, new Vector3(100, 0, 0));
+		Assert.Equal(18f, cameraParent.eulerAngles.y, 2);
+		Game.Drag(pad, new Vector3(300, 0, 0));
+		Game.Drag(pad, new Vector3(300, 0, 0));
+		Assert.Equal(40f, cameraParent.eulerAngles.y, 2);
+		Game.Drag(pad, new Vector3(-300, 0, 0));
+		Game.Drag(pad, new Vector3(-300, 0, 0));
+		Game.Drag(pad, new Vector3(-300, 0, 0));
+		Assert.Equal(320f, cameraParent.eulerAngles.y, 2);
+		Game.Drag(pad, new Vector3(0, -300, 0));
+		Assert.Equal(30f, cameraParent.eulerAngles.x, 2);
+		Game.Drag(pad, new Vector3(0, 300, 0));
+		Game.Drag(pad, new Vector3(0, 300, 0));
+		Game.Drag(pad, new Vector3(0, 300, 0));
+		Game.Drag(pad, new Vector3(0, 300, 0));
+		Assert.Equal(345f, cameraParent.eulerAngles.x, 2);
+
+		// Invert: the same swipe turns the other way.
+		Game.Tap(settings.Find("buttonCalibrateInvert").gameObject);
+		Assert.Equal(2, GameManager.instance.swipeOrTilt);
+		Assert.Equal(2, PlayerPrefs.GetInt("swipeOrTilt"));
+		Assert.True(settings.Find("menuSwipe").renderer.enabled);
+		Game.Drag(pad, new Vector3(-100, 0, 0));
+		Assert.Equal(338f, cameraParent.eulerAngles.y, 2);
+		Game.Tap(settings.Find("buttonCalibrateInvert").gameObject);
+		Assert.Equal(1, GameManager.instance.swipeOrTilt);
+
+		// Tilt: calibrated where the device is held, then the accelerometer sets the angles.
+		StandIn.Run(1);
+		StandIn.Acceleration(new Vector3(0, 0, -1));
+		Game.Tap(settings.Find("buttonSwipeOrTilt").gameObject);
+		Assert.Equal(0, PlayerPrefs.GetInt("swipeOrTilt"));
+		Assert.True(settings.Find("menuTiltOn").renderer.enabled);
+		Assert.True(settings.Find("menuCalibrate").renderer.enabled);
+		StandIn.Acceleration(new Vector3(0.2f, 0, -1));
+		StandIn.Run(0.5f);
+		Assert.InRange(cameraParent.localEulerAngles.x, 1f, 17f);
+		StandIn.Run(5);
+		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
+		Game.Drag(pad, new Vector3(100, 0, 0));
+		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
+	}
+}
