@@ -15,6 +15,7 @@ static class Game
 		mainCamera.isExitOn = mainCamera.isMenuOn = mainCamera.isBuyOn = mainCamera.isAchieveOn = mainCamera.isTutOn = false;
 		LevelManager.enemyTarget = LevelManager.activeSphere = null;
 		LevelManager.spawnActive = true;
+		LevelManager.boomPreplay = LevelManager.tutorialStep = SplosionManager.j = 0;
 	}
 
 	public static GameObject GameManagerPrefab()
@@ -94,6 +95,19 @@ static class Game
 			Make("menuBottom", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
 			Make("menuTop", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
 			Make("tutorial", Vector3.zero, "tutorial").AddComponent<tutorial>();
+			GameObject achievement = Make("achievement", Vector3.zero, "achievement");
+			achievement.AddComponent<achieve>();
+			Make("achievementBadge", Vector3.zero, "Untagged", 0, achievement.transform).AddComponent<MeshFilter>().sharedMesh = Quad();
+			Make("achievementText", Vector3.zero, "achievementText").AddComponent<GUIText>();
+			Make("bulletTimeManager", Vector3.zero, "bulletTimeManager").AddComponent<bulletTime>();
+			GameObject splosions = Make("SplosionManager", Vector3.zero);
+			splosions.AddComponent<SplosionManager>();
+			for (int i = 0; i < 10; i++) {
+				GameObject splosion = Make("explosion" + i, new Vector3(0, 500, -500), "Untagged", 0, splosions.transform);
+				splosion.AddComponent<MeshFilter>().sharedMesh = Quad();
+				splosion.AddComponent<explosion>();
+				Make("particles", Vector3.zero, "Untagged", 0, splosion.transform).AddComponent<ParticleEmitter>();
+			}
 			Make("lifter", new Vector3(0, -0.35f, 0), "lifter").AddComponent<lifter>();
 			Box("flickPad", Vector3.zero, new Vector3(3, 1.5f, .1f), "flickPad", 11).AddComponent<flickPad>();
 			if (more != null) more();
@@ -112,7 +126,7 @@ static class Game
 	// A sphere prefab of that type, with its shadow and the break prefabs its type uses.
 	public static GameObject SpherePrefab(playerSphere.PlayerType type)
 	{
-		GameObject sphere = Box("sphere" + type, Vector3.zero, new Vector3(.5f, .5f, .5f), "sphere", 8);
+		GameObject sphere = Box("sphere" + type, Vector3.zero, new Vector3(.5f, .5f, .5f), "playerSphere", 8);
 		sphere.AddComponent<Rigidbody>();
 		Make("shadowSphere", Vector3.zero, "Untagged", 0, sphere.transform).AddComponent<Renderer>();
 		playerSphere script = sphere.AddComponent<playerSphere>();
@@ -121,6 +135,16 @@ static class Game
 		script.homingBreak = StandIn.Prefab(new GameObject("homingBreak"));
 		script.heavyBreak = StandIn.Prefab(new GameObject("heavyBreak"));
 		return StandIn.Prefab(sphere);
+	}
+
+	// A ball button tapped, the lift risen and a flick on the pad: the launched sphere.
+	public static GameObject Launch(string button)
+	{
+		Tap(GameObject.Find(button));
+		GameObject sphere = LevelManager.activeSphere;
+		StandIn.Run(1);
+		Drag(GameObject.Find("flickPad"), new Vector3(0, 100, 0));
+		return sphere;
 	}
 
 	public static Vector3 ScreenPoint(GameObject target) { return StandIn.ScreenPoint(Camera.main, target.transform.position); }
@@ -145,5 +169,44 @@ static class Game
 		StandIn.Frame();
 		StandIn.Mouse(at + offset, false);
 		StandIn.Frame();
+	}
+
+	// A mesh of four corners, as the digit and badge quads have.
+	public static Mesh Quad()
+	{
+		return new Mesh { uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1) } };
+	}
+
+	public static readonly Material IceMaterial = new Material("ice"), CubeRed = new Material("cubeRed");
+
+	// An enemy cube with its pusher, shadow and the break prefab it leaves; call inside a build or
+	// before Prefab.
+	public static cubeEnemy Cube(cubeEnemy.CubeSize size, Vector3 position, cubeEnemy.CubeState state = cubeEnemy.CubeState.move)
+	{
+		float scale = size == cubeEnemy.CubeSize.large ? 2 : size == cubeEnemy.CubeSize.huge ? 4 : 1;
+		GameObject cube = Box("cube" + size, position, new Vector3(scale, scale, scale), "enemy", 9);
+		cube.AddComponent<Rigidbody>().useGravity = false;
+		cube.AddComponent<Renderer>().sharedMaterial = CubeRed;
+		GameObject pusher = Box("pusher", Vector3.zero, new Vector3(.2f, .2f, .2f), "Untagged", 9, cube.transform);
+		pusher.AddComponent<pusher>();
+		string shadow = size == cubeEnemy.CubeSize.huge ? "shadowGiant" : size == cubeEnemy.CubeSize.large ? "shadowLarge" : "shadowCube";
+		Make(shadow, Vector3.zero, "Untagged", 0, cube.transform).AddComponent<Renderer>();
+		if (size == cubeEnemy.CubeSize.fire) Make("particleFireCube", Vector3.zero, "Untagged", 0, cube.transform).AddComponent<ParticleEmitter>();
+		cubeEnemy script = cube.AddComponent<cubeEnemy>();
+		script.cubeSize = size;
+		script.cubeState = state;
+		script.hitPoints = size == cubeEnemy.CubeSize.huge ? 12 : size == cubeEnemy.CubeSize.large ? 6 : 2;
+		script.iceMaterial = IceMaterial;
+		script.cubeRed = CubeRed;
+		GameObject pieces = new GameObject("cubeBreak");
+		pieces.AddComponent<bigCube>();
+		for (int i = 0; i < 2; i++) {
+			GameObject piece = Box("piece" + i, new Vector3(i - .5f, 0, 0), new Vector3(.5f, .5f, .5f), "enemyMini", 9, pieces.transform);
+			piece.AddComponent<Rigidbody>();
+			piece.AddComponent<Renderer>();
+			piece.AddComponent<cubeEnemyMini>().iceMaterial = IceMaterial;
+		}
+		script.cubeBreakSmall = StandIn.Prefab(pieces);
+		return script;
 	}
 }

@@ -27,7 +27,7 @@ public class PlayTests
 		Game.Tap(GameObject.Find("buttonNormal"));
 		Assert.True(Game.Sound("buttonCancelSound").isPlaying);
 		Assert.Equal(1, LevelManager.sphereNormalUsed);
-		Assert.Single(GameObject.FindGameObjectsWithTag("sphere"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("playerSphere"));
 
 		StandIn.Run(1);
 		Assert.Equal(1.3f, lift.transform.position.y, 3);
@@ -129,5 +129,123 @@ public class AimTests
 		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
 		Game.Drag(pad, new Vector3(100, 0, 0));
 		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
+	}
+}
+
+public class SphereTests
+{
+	static float Yaw(Vector3 v) { return Mathf.Rad2Deg * (float)System.Math.Atan2(v.x, v.z); }
+
+	static void Level(playerSphere.PlayerType type, System.Action more = null)
+	{
+		Game.Level("Level1_2", () => {
+			GameObject prefab = Game.SpherePrefab(type);
+			Game.BallButton("button", prefab, -2);
+			Game.Box("swipePad", new Vector3(0, 1, 5), new Vector3(40, 30, .1f), "Untagged", 11).AddComponent<swipePad>().splitClone = Game.SpherePrefab(playerSphere.PlayerType.normal);
+			if (more != null) more();
+		});
+	}
+
+	[Fact]
+	public void ATapSplitsALaunchedNormalSphereByItsUpgradeLevel()
+	{
+		Game.Reset();
+		Level(playerSphere.PlayerType.normal);
+		GameObject pad = GameObject.Find("swipePad");
+
+		GameManager.instance.sphereNormalLevel = 1;
+		GameObject sphere = Game.Launch("button");
+		Game.Tap(pad);
+		Assert.Null(LevelManager.activeSphere);
+		Assert.Single(GameObject.FindGameObjectsWithTag("playerSphere"));
+		Assert.False(Game.Sound("splitterSound").isPlaying);
+
+		StandIn.Run(1);
+		GameManager.instance.sphereNormalLevel = 2;
+		sphere = Game.Launch("button");
+		Game.Tap(pad);
+		Assert.True(Game.Sound("splitterSound").isPlaying);
+		GameObject[] spheres = GameObject.FindGameObjectsWithTag("playerSphere");
+		Assert.Equal(4, spheres.Length);
+		Assert.Equal(new[] { 20f, -20f }, new[] { Yaw(spheres[2].rigidbody.velocity), Yaw(spheres[3].rigidbody.velocity) }, new Close());
+		Assert.Equal(playerSphere.SphereState.launched, ((playerSphere)spheres[3].GetComponent("playerSphere")).sphereState);
+
+		StandIn.Run(1);
+		GameManager.instance.sphereNormalLevel = 3;
+		Game.Launch("button");
+		Game.Tap(pad);
+		spheres = GameObject.FindGameObjectsWithTag("playerSphere");
+		Assert.Equal(9, spheres.Length);
+		Assert.Equal(new[] { 15f, -15f, 30f, -30f }, new[] { Yaw(spheres[5].rigidbody.velocity), Yaw(spheres[6].rigidbody.velocity), Yaw(spheres[7].rigidbody.velocity), Yaw(spheres[8].rigidbody.velocity) }, new Close());
+	}
+
+	class Close : System.Collections.Generic.IEqualityComparer<float>
+	{
+		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.01f; }
+		public int GetHashCode(float f) { return 0; }
+	}
+
+	static GameObject BoomPrefab()
+	{
+		GameObject prefab = Game.SpherePrefab(playerSphere.PlayerType.boom);
+		GameObject zone = Game.Box("bulletTimeZone", Vector3.zero, new Vector3(60, 60, 60), "Untagged", 0, prefab.transform);
+		zone.GetComponent<Collider>().isTrigger = true;
+		zone.AddComponent<boomBulletTime>();
+		playerSphere PS = (playerSphere)prefab.GetComponent("playerSphere");
+		PS.boomBreak = BoomBreak();
+		GameObject explosionPrefab = Game.Box("sphereExplosion", Vector3.zero, Vector3.one, "sphereExplosion");
+		explosionPrefab.AddComponent<Renderer>();
+		explosionPrefab.AddComponent<sphereExplosion>();
+		PS.sphereExplosion = StandIn.Prefab(explosionPrefab);
+		return prefab;
+	}
+
+	static GameObject BoomBreak()
+	{
+		GameObject pieces = new GameObject("boomBreak");
+		pieces.AddComponent<boomBreak>();
+		for (int i = 0; i < 8; i++) Game.Make("piece" + i, new Vector3(i % 2, i / 4, i / 2 % 2), "Untagged", 0, pieces.transform).AddComponent<Rigidbody>();
+		return StandIn.Prefab(pieces);
+	}
+
+	[Fact]
+	public void ABoomSphereGoesOffOnATapAndFiveCubesInItsZoneBringBulletTime()
+	{
+		Game.Reset();
+		Game.Level("Level1_2", () => {
+			Game.BallButton("button", BoomPrefab(), -2);
+			Game.Box("swipePad", new Vector3(0, 1, 5), new Vector3(40, 30, .1f), "Untagged", 11).AddComponent<swipePad>();
+			new GameObject("preplay").AddComponent<preplayPrefabs>().boomBreak = BoomBreak();
+			for (int i = 0; i < 5; i++) Game.Box("cube" + i, new Vector3(10, i, 5), Vector3.one, "enemy");
+		});
+		StandIn.Frame();
+		StandIn.Frame();
+		Assert.Equal(2, LevelManager.boomPreplay);
+		Assert.Null(GameObject.Find("boomBreak(Clone)"));
+		LevelManager.sphereBoomCount = 1;
+
+		GameObject sphere = Game.Launch("button");
+		Vector3 at = sphere.transform.position;
+		Vector3 tap = Game.ScreenPoint(GameObject.Find("swipePad"));
+		StandIn.Mouse(tap, true);
+		StandIn.Frame();
+		StandIn.Mouse(tap, false);
+		StandIn.Frame();
+		Assert.True(sphere == null);
+		Assert.True(Game.Sound("boomExplosionSound").isPlaying);
+		Assert.NotNull(GameObject.Find("sphereExplosion(Clone)"));
+		Assert.Equal(0.8f, Time.timeScale, 3);
+		StandIn.Frame();
+		Rigidbody[] pieces = System.Array.FindAll(StandIn.FindAll<Rigidbody>(), rb => rb.name.StartsWith("piece"));
+		Assert.Equal(8, pieces.Length);
+		Assert.All(pieces, p => Assert.Null(p.transform.parent));
+		Assert.All(pieces, p => Assert.True(p.velocity.magnitude > 1));
+
+		while (Time.timeScale != 0.2f) StandIn.Frame();
+		Assert.Equal(0.25f, AudioManager.instance.boomExplosionSound.audio.pitch, 2);
+		StandIn.Run(0.4f);
+		Assert.Equal(0.2f, Time.timeScale);
+		StandIn.Run(1);
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
