@@ -147,6 +147,15 @@ static class Game
 		return sphere;
 	}
 
+	// Frames until the condition holds, for at most that many seconds.
+	public static void Until(Func<bool> condition, float seconds = 10)
+	{
+		for (float t = 0; !condition(); t += 1 / 60f) {
+			Xunit.Assert.True(t < seconds, "condition not met in " + seconds + " s");
+			StandIn.Frame();
+		}
+	}
+
 	public static Vector3 ScreenPoint(GameObject target) { return StandIn.ScreenPoint(Camera.main, target.transform.position); }
 
 	// A press and release at the target's place on the screen, read by touchManager.

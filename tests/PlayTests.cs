@@ -37,6 +37,7 @@ public class PlayTests
 		Game.Drag(pad, new Vector3(0, 100, 0));
 		Assert.Equal(playerSphere.SphereState.launched, PS.sphereState);
 		Assert.InRange(sphere.rigidbody.velocity.z, 275f, 550f);
+		Assert.Equal(0.35f, sphere.rigidbody.velocity.y / sphere.rigidbody.velocity.z, 2);
 		Assert.Equal(0f, sphere.rigidbody.velocity.x, 3);
 		Assert.True(Game.Sound("sphereLaunchSound").isPlaying);
 		Assert.Equal(-50f, pad.transform.localPosition.z);
@@ -241,11 +242,148 @@ public class SphereTests
 		Assert.All(pieces, p => Assert.Null(p.transform.parent));
 		Assert.All(pieces, p => Assert.True(p.velocity.magnitude > 1));
 
-		while (Time.timeScale != 0.2f) StandIn.Frame();
+		Game.Until(() => Time.timeScale == 0.2f, 1);
 		Assert.Equal(0.25f, AudioManager.instance.boomExplosionSound.audio.pitch, 2);
 		StandIn.Run(0.4f);
 		Assert.Equal(0.2f, Time.timeScale);
 		StandIn.Run(1);
 		Assert.Equal(1f, Time.timeScale);
+	}
+}
+
+public class SpecialSphereTests
+{
+	static void Level(GameObject prefab, System.Action more = null)
+	{
+		Game.Level("Level1_2", () => {
+			Game.BallButton("button", prefab, -2);
+			Game.Box("floor", new Vector3(0, -6, 0), new Vector3(1000, 1, 1000), "floor");
+			if (more != null) more();
+		});
+		LevelManager.sphereHeavyCount = LevelManager.sphereHomingCount = LevelManager.sphereIceCount = LevelManager.sphereDecoyCount = 1;
+	}
+
+	// Puts the floor under the sphere: it lands in the next frame.
+	static void Land(GameObject sphere)
+	{
+		GameObject.Find("floor").transform.position = sphere.transform.position + sphere.rigidbody.velocity * Time.deltaTime;
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void TheHeavySphereBouncesAndBreaksAfterFifteenSeconds()
+	{
+		Game.Reset();
+		Level(Game.SpherePrefab(playerSphere.PlayerType.heavy));
+		GameObject sphere = Game.Launch("button");
+		Assert.True(Game.Sound("sphereLaunchHeavySound").isPlaying);
+		Land(sphere);
+		Assert.True(Game.Sound("sphereBounceHeavySound1").isPlaying || Game.Sound("sphereBounceHeavySound2").isPlaying);
+		StandIn.Run(14.5f);
+		Assert.True(sphere != null);
+		StandIn.Run(0.5f);
+		Assert.True(sphere == null);
+		Assert.NotNull(GameObject.Find("heavyBreak(Clone)"));
+		Assert.True(Game.Sound("boomExplosionSound").isPlaying);
+	}
+
+	[Fact]
+	public void TheHomingSphereLocksOnTheFirstEnemyInItsZoneAndBreaksOnIt()
+	{
+		Game.Reset();
+		GameObject prefab = Game.SpherePrefab(playerSphere.PlayerType.homing);
+		GameObject zone = Game.Box("lockOn", Vector3.zero, new Vector3(40, 20, 40), "Untagged", 0, prefab.transform);
+		zone.GetComponent<Collider>().isTrigger = true;
+		zone.AddComponent<sphereLockOn>();
+		Game.Make("trail", Vector3.zero, "Untagged", 0, prefab.transform).AddComponent<TrailRenderer>().enabled = false;
+		Level(prefab, () => Game.Box("target", new Vector3(3, 0, 30), Vector3.one, "enemy"));
+		GameObject sphere = Game.Launch("button");
+		GameObject target = GameObject.Find("target");
+		Game.Until(() => Game.Sound("homingLockSound").isPlaying);
+		StandIn.Frame();
+		Assert.False(sphere.rigidbody.useGravity);
+		Assert.True(sphere.GetComponentInChildren<TrailRenderer>().enabled);
+		Vector3 toTarget = (target.transform.position - sphere.transform.position).normalized;
+		Assert.True(Vector3.Dot(sphere.rigidbody.velocity.normalized, toTarget) > 0.99f);
+		StandIn.Run(2);
+		Assert.True(sphere == null);
+		Assert.NotNull(GameObject.Find("homingBreak(Clone)"));
+	}
+
+	[Fact]
+	public void TheIceSphereLeavesAPatchThatIcesCubesAndAwardsTheIceAchievements()
+	{
+		Game.Reset();
+		GameObject prefab = Game.SpherePrefab(playerSphere.PlayerType.ice);
+		GameObject patch = Game.Box("icePatch", Vector3.zero, Vector3.one, "Untagged");
+		patch.GetComponent<Collider>().isTrigger = true;
+		patch.AddComponent<icePatch>().particleIcedPrefab = StandIn.Prefab(new GameObject("particleIced"));
+		Game.Make("particles", Vector3.zero, "Untagged", 0, patch.transform).AddComponent<ParticleEmitter>().emit = true;
+		((playerSphere)prefab.GetComponent("playerSphere")).icePatch = StandIn.Prefab(patch);
+		((playerSphere)prefab.GetComponent("playerSphere")).particleIcedPrefab = StandIn.Prefab(new GameObject("particleIced"));
+		Level(prefab);
+		GameObject sphere = Game.Launch("button");
+		Land(sphere);
+		Assert.True(sphere == null);
+		Assert.True(Game.Sound("iceStartSound").isPlaying);
+		GameObject ice = GameObject.Find("icePatch(Clone)");
+		Vector3 at = ice.transform.position;
+		cubeEnemy[] cubes = new cubeEnemy[30];
+		for (int i = 0; i < 30; i++)
+			cubes[i] = Game.Cube(i < 10 ? cubeEnemy.CubeSize.fire : cubeEnemy.CubeSize.small, at + new Vector3(-3.75f + i % 6 * 1.5f, -3 + i / 6 * 1.5f, 0));
+		GameObject mini = Game.Box("mini", at + new Vector3(0, -4.5f, 0), Vector3.one, "enemyMini");
+		mini.AddComponent<Rigidbody>().useGravity = false;
+		mini.AddComponent<Renderer>();
+		mini.AddComponent<cubeEnemyMini>().iceMaterial = Game.IceMaterial;
+
+		StandIn.Run(0.75f);
+		Assert.Same(Game.IceMaterial, mini.renderer.sharedMaterial);
+		Assert.Same(Game.CubeRed, cubes[14].renderer.sharedMaterial);
+		Assert.Equal(0.5f, cubes[14].speed);
+		StandIn.Run(0.75f);
+		Assert.All(cubes, c => Assert.Same(Game.IceMaterial, c.renderer.sharedMaterial));
+		Assert.Equal(1, GameManager.instance.Achievements[29]);
+		Assert.Equal(1, GameManager.instance.Achievements[41]);
+		Assert.False(cubes[0].transform.Find("particleFireCube").GetComponent<ParticleEmitter>().emit);
+		StandIn.Run(15);
+		Assert.True(ice.GetComponentInChildren<ParticleEmitter>().emit);
+		StandIn.Run(2);
+		Assert.False(ice.GetComponentInChildren<ParticleEmitter>().emit);
+		StandIn.Run(3);
+		Assert.True(ice == null);
+		StandIn.Run(10);
+		Assert.Same(Game.CubeRed, cubes[29].renderer.sharedMaterial);
+		Assert.Equal(1f, cubes[29].speed);
+	}
+
+	[Fact]
+	public void ALandedDecoyDrawsTheCubesUntilOneBreaksIt()
+	{
+		Game.Reset();
+		GameObject prefab = Game.SpherePrefab(playerSphere.PlayerType.decoy);
+		Level(prefab, () => Game.Cube(cubeEnemy.CubeSize.small, new Vector3(0, 0, 20)));
+		GameObject cameraParent = GameObject.Find("mainCameraParent");
+		cubeEnemy cube = StandIn.FindAll<cubeEnemy>()[0];
+		Transform pusher = cube.transform.Find("pusher");
+		GameObject decoy = Game.Launch("button");
+		decoy.rigidbody.velocity = Vector3.zero;
+		decoy.rigidbody.useGravity = false;
+		decoy.transform.position = new Vector3(15, 0, 20);
+		Land(decoy);
+		Assert.Same(decoy, LevelManager.enemyTarget);
+		Assert.True(Game.Sound("decoyHeartSound").isPlaying);
+
+		// The next push starts behind the cube as seen from the decoy.
+		Game.Until(() => pusher.position.y < cube.transform.position.y - 0.7f);
+		Vector3 behind = pusher.position - cube.transform.position;
+		Assert.True(behind.x < -0.4f && System.Math.Abs(behind.z) < 0.05f);
+
+		cube.transform.position = decoy.transform.position;
+		StandIn.Frame();
+		Assert.True(decoy == null);
+		Assert.NotNull(GameObject.Find("decoyBreak(Clone)"));
+		cube.transform.position = new Vector3(0, 0, 20);
+		StandIn.Run(3);
+		Assert.Same(cameraParent, LevelManager.enemyTarget);
 	}
 }

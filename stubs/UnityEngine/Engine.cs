@@ -365,7 +365,7 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f && !Engine.quit; t += 1 / 60f) Frame();
 		}
 
-		public static void Mouse(Vector3 position, bool held) { Input.mousePosition = position; hostMouse = held; }
+		public static void Mouse(Vector2 position, bool held) { Input.mousePosition = position; hostMouse = held; }
 		public static void Touch(Vector2 position, TouchPhase phase) { Input.touch = new Touch { position = position, phase = phase }; }
 		public static void KeyUp(KeyCode key) { hostKeyUp = key; }
 		public static void Acceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
