@@ -50,6 +50,8 @@ public class mainCamera : MonoBehaviour {
 	public static bool isAchieveOn = false;
 	public static bool isTutOn = false;
 
+	public GameObject livesShatter;
+
 	private string levelName;
 
 	GameObject tutorialGO;
@@ -282,6 +284,22 @@ public class mainCamera : MonoBehaviour {
 			}
 
 			transform.eulerAngles = new Vector3(newX, newY, 0);
+		}
+	}
+
+	// An enemy cube that reaches the camera takes a life; the last one ends the level or run.
+	void OnCollisionEnter(Collision otherObject) {
+		if (otherObject.gameObject.tag == "enemy") {
+			LevelManager.levelLives--;
+			AudioManager.instance.playDamageSound();
+			shakeCam();
+			if (livesShatter != null) {
+				Instantiate(livesShatter, otherObject.transform.position, Quaternion.identity);
+			}
+			if (LevelManager.levelLives == 0) {
+				LevelManager.spawnActive = false;
+				ScoreManager.instance.EndGame();
+			}
 		}
 	}
 

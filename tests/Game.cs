@@ -79,12 +79,24 @@ static class Game
 
 	// A level scene as far as the lift, the flick pad and the ball buttons go: the camera on
 	// mainCameraParent looks along +z, the HUD pieces sit on layer 11 in front of it.
+	// The managers come from the screen before, which sets the box and level as levelBox and
+	// levelBoxEndless do ("Level2_3", "Endless1").
 	public static void Level(string scene, Action more = null)
 	{
+		Managers("LevelSelect");
+		GameManager game = GameManager.instance;
+		if (scene.StartsWith("Endless")) {
+			game.boxSelected = game.currentBox = -1;
+			game.currentLevel = int.Parse(scene.Substring(7));
+		} else {
+			string[] parts = scene.Substring(5).Split('_');
+			game.boxSelected = game.currentBox = int.Parse(parts[0]);
+			game.currentLevel = int.Parse(parts[1]);
+		}
 		StandIn.AddScene(scene, () => {
 			Bootstrap();
 			new GameObject("LevelManager").AddComponent<LevelManager>();
-			GameObject parent = Make("mainCameraParent", new Vector3(0, 1, -8), "mainCameraParent");
+			GameObject parent = Box("mainCameraParent", new Vector3(0, 1, -8), Vector3.one, "mainCameraParent");
 			parent.AddComponent<mainCamera>();
 			GameObject camera = Make("Main Camera", Vector3.zero, "MainCamera", 0, parent.transform);
 			camera.AddComponent<Camera>();
@@ -217,5 +229,112 @@ static class Game
 		}
 		script.cubeBreakSmall = StandIn.Prefab(pieces);
 		return script;
+	}
+
+	// Children s1..sN showing digits on quads, as the score displays have them.
+	public static void Digits(GameObject parent, int count, string tag = "Untagged")
+	{
+		for (int i = 1; i <= count; i++) {
+			GameObject digit = Make("s" + i, Vector3.zero, tag, 0, parent.transform);
+			digit.AddComponent<MeshFilter>().sharedMesh = Quad();
+			digit.AddComponent<Renderer>();
+		}
+	}
+
+	// The number a digit display shows: its lit digits, read from their quads' offset.
+	public static int Number(Transform display, float offset)
+	{
+		string shown = "";
+		for (Transform digit; (digit = display.Find("s" + (shown.Length + 1))) != null && digit.renderer.enabled; )
+			shown = Mathf.RoundToInt(digit.GetComponent<MeshFilter>().mesh.uv[0].x / offset) + shown;
+		return shown == "" ? -1 : int.Parse(shown);
+	}
+
+	public static void Icons(GameObject parent, params string[] names)
+	{
+		foreach (string name in names) Make(name, Vector3.zero, "Untagged", 0, parent.transform).AddComponent<Renderer>();
+	}
+
+	// What a level needs to score and end: ScoreManager with its 20 floating scores, scoreLives,
+	// the HUD's button groups and the end prefabs; call inside a level's build.
+	public static ScoreManager Scoring()
+	{
+		GameObject manager = Make("ScoreManager", Vector3.zero);
+		ScoreManager scores = manager.AddComponent<ScoreManager>();
+		for (int i = 0; i < 20; i++) Make("scoreFloat" + i, new Vector3(0, 450, -500), "Untagged", 0, manager.transform).AddComponent<scoreFloatParent>();
+		GameObject lives = Make("scoreLives", Vector3.zero, "scoreLives");
+		Digits(lives, 6);
+		Icons(lives, "score", "cubes score");
+		lives.AddComponent<scoreLives>();
+		GameObject hud = Make("HUDButtons", Vector3.zero);
+		foreach (string group in new[] { "buttonsLeft", "buttonsRight", "passButtonsLeft", "passButtonsRight", "failButtonsLeft", "failButtonsRight" })
+			Make(group, Vector3.zero, "Untagged", 0, hud.transform).transform.localEulerAngles = new Vector3(0, 180, 0);
+		hud.AddComponent<HUD>();
+		scores.cubeEndParent = EndPrefab("cubeEndParent");
+		scores.cubeEndParentEndless = EndPrefab("cubeEndParentEndless");
+		GameObject theEnd = new GameObject("theEndParent");
+		theEnd.AddComponent<theEndParent>();
+		cubeEnemy endCube = Cube(cubeEnemy.CubeSize.small, Vector3.zero);
+		endCube.name = "endCube";
+		endCube.gameObject.AddComponent<theEnd>();
+		endCube.transform.parent = theEnd.transform;
+		scores.theEndParent = StandIn.Prefab(theEnd);
+		return scores;
+	}
+
+	static GameObject EndPrefab(string name)
+	{
+		GameObject end = new GameObject(name);
+		GameObject score = Make("scoreParent", Vector3.zero, "Untagged", 0, end.transform);
+		Digits(score, 6, "digit");
+		score.AddComponent<scoreParent>();
+		Make("rankBar", Vector3.zero, "Untagged", 0, end.transform).AddComponent<rankBar>();
+		Make("rankBarGrey", Vector3.zero, "Untagged", 0, end.transform).AddComponent<rankBarGrey>();
+		end.AddComponent<cubeEndParent>();
+		return StandIn.Prefab(end);
+	}
+
+	// Moves the target to where the sphere is in the next frame, and runs that frame.
+	public static void Hit(GameObject sphere, GameObject target)
+	{
+		target.transform.position = sphere.transform.position + sphere.rigidbody.velocity * Time.deltaTime;
+		StandIn.Frame();
+	}
+
+	// A level box of the level select screen (named cube1..cube10, as levelBox expects).
+	public static levelBox LevelBox(int level, Vector3 position)
+	{
+		GameObject box = Box("cube" + level, position, Vector3.one, "Untagged", 11);
+		Icons(box, "star1", "star2", "star3", "starPerfect", "locked", "play", "digit", "digit0");
+		levelBox script = box.AddComponent<levelBox>();
+		script.subLevel = level.ToString();
+		return script;
+	}
+
+	public static levelBoxEndless EndlessBox(int mode, Vector3 position)
+	{
+		GameObject box = Box("endless" + mode, position, Vector3.one, "Untagged", 11);
+		Icons(box, "high score", "locked", "tounlock", "numbertounlock", "the", "word2");
+		GameObject score = Make("boxScore", Vector3.zero, "Untagged", 0, box.transform);
+		Digits(score, 6);
+		score.AddComponent<boxScore>();
+		levelBoxEndless script = box.AddComponent<levelBoxEndless>();
+		script.subLevel = mode.ToString();
+		return script;
+	}
+
+	// A select screen: the managers, a camera with touchManager and what the build adds.
+	public static void Screen(string scene, Action more)
+	{
+		StandIn.AddScene(scene, () => {
+			Bootstrap();
+			GameObject camera = Make("mainCameraLevelSelect", new Vector3(0, 0, -10), "MainCamera");
+			camera.AddComponent<Camera>();
+			camera.AddComponent<touchManager>();
+			more();
+		});
+		Application.LoadLevel(scene);
+		StandIn.Frame();
+		StandIn.Frame();
 	}
 }

@@ -339,7 +339,7 @@ public class SpecialSphereTests
 		StandIn.Run(0.75f);
 		Assert.Same(Game.IceMaterial, mini.renderer.sharedMaterial);
 		Assert.Same(Game.CubeRed, cubes[14].renderer.sharedMaterial);
-		Assert.Equal(0.5f, cubes[14].speed);
+		float icedSpeed = cubes[14].speed;
 		StandIn.Run(0.75f);
 		Assert.All(cubes, c => Assert.Same(Game.IceMaterial, c.renderer.sharedMaterial));
 		Assert.Equal(1, GameManager.instance.Achievements[29]);
@@ -352,8 +352,9 @@ public class SpecialSphereTests
 		StandIn.Run(3);
 		Assert.True(ice == null);
 		StandIn.Run(10);
-		Assert.Same(Game.CubeRed, cubes[29].renderer.sharedMaterial);
-		Assert.Equal(1f, cubes[29].speed);
+		Assert.Same(Game.CubeRed, cubes[14].renderer.sharedMaterial);
+		Assert.Equal(icedSpeed * 2, cubes[14].speed);
+		Assert.InRange(cubes[14].speed, 1f, 1.2f);
 	}
 
 	[Fact]

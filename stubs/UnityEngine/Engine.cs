@@ -84,7 +84,8 @@ namespace UnityEngine
 			if (errors.Count == 0) return;
 			Exception[] all = errors.ToArray();
 			errors.Clear();
-			throw all.Length == 1 ? all[0] : new AggregateException(all);
+			if (all.Length == 1) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(all[0]).Throw();
+			throw new AggregateException(all);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
