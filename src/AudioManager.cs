@@ -172,6 +172,8 @@ public class AudioManager : MonoBehaviour {
             audioSet = 2;
         }
 
+        audioOn = audioSet != 0;
+
         // The chosen mode is saved, so the next Awake restores it.
         PlayerPrefs.SetInt("audioSet", audioSet);
     }

@@ -18,7 +18,7 @@ public class audioButton : MonoBehaviour
 		if (AudioManager.instance.audioOn)
 		{
 			AudioManager.instance.playButtonSound();
-			AudioManager.instance.SetAudio(-1);
+			AudioManager.instance.SetAudio(0);
 			transform.parent.Find("menuSoundOn").gameObject.renderer.enabled = false;
 		}
 		else if (!AudioManager.instance.audioOn)
