@@ -252,3 +252,182 @@ public class TitleTests
 		Assert.Equal(0, GameManager.instance.totalMoneyPoints);
 	}
 }
+
+public class BoxSelectTests
+{
+	public static readonly Material Floor = new Material("floor"), Wall = new Material("wall"), CubeMain = new Material("cubeMain");
+
+	static GameObject Counter(string name, GameObject parent, int digits, System.Type script)
+	{
+		GameObject counter = Game.Make(name, Vector3.zero, "Untagged", 0, parent.transform);
+		Game.Digits(counter, digits);
+		counter.AddComponent(script);
+		return counter;
+	}
+
+	static box Box(string name, int boxNum, float x, GameObject slider)
+	{
+		GameObject cube = Game.Box(name, new Vector3(x, 0, 0), new Vector3(2, 2, 2), "Untagged", 11, slider.transform);
+		Counter("boxScore", cube, 6, typeof(boxScore));
+		if (boxNum > 0) {
+			Counter("goldCount", cube, 2, typeof(twoDigitCount));
+			Counter("perfectCount", cube, 2, typeof(twoDigitCount));
+		}
+		box script = cube.AddComponent<box>();
+		script.boxNum = boxNum;
+		return script;
+	}
+
+	// The box select screen: the boxes on boxSlider, the background and the achievements view.
+	public static void BoxSelect()
+	{
+		Game.Screen("BoxSelect", () => {
+			GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
+			camera.name = "mainCameraBoxSelect";
+			camera.AddComponent<mainCamera>();
+			GameObject slider = Game.Make("boxSlider", Vector3.zero);
+			Game.Make("floorCube", Vector3.zero, "Untagged", 0, slider.transform).AddComponent<Renderer>().sharedMaterial = Floor;
+			Game.Make("wallCube", Vector3.zero, "Untagged", 0, slider.transform).AddComponent<Renderer>().sharedMaterial = Wall;
+			Box("cubeEndless", -1, -8.1f, slider);
+			for (int i = 1; i <= 3; i++) Box("cubeBox" + i, i, 8.1f * (i - 1), slider);
+			Box("cubeInsane", 4, 24.3f, slider);
+			slider.AddComponent<boxSlider>();
+			Game.Box("background", new Vector3(0, 0, 10), new Vector3(100, 100, .1f), "Untagged", 11).AddComponent<backgroundSlider>();
+
+			GameObject hud = Game.Make("HUD", new Vector3(0, 0, 4), "Untagged", 0, camera.transform);
+			Game.Box("achieveButton", new Vector3(-3, -2, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, hud.transform).AddComponent<achieveButton>().gameObject.AddComponent<Animation>();
+			Game.Box("achieveBack", new Vector3(-100, .067f, -.1f), new Vector3(.3f, .3f, .1f), "achieveBack", 11, hud.transform).AddComponent<achieveBack>();
+			GameObject list = Game.Make("achievements", new Vector3(100, 1.435f, -2.5f), "achievements", 0, hud.transform);
+			string[] flags = { "isBoomer", "isFirst", "isSurvivor" };
+			for (int i = 0; i < flags.Length; i++) {
+				GameObject tile = Game.Box("tile" + i, new Vector3(-.5f + .5f * i, -1, 0), new Vector3(.2f, .2f, .1f), "Untagged", 11, list.transform);
+				tile.AddComponent<MeshFilter>().sharedMesh = Game.Quad();
+				tile.AddComponent<Renderer>();
+				achievements script = tile.AddComponent<achievements>();
+				typeof(achievements).GetField(flags[i]).SetValue(script, true);
+				script.cubeMain = CubeMain;
+			}
+			Game.Make("achievementText1", new Vector3(2, .35f, 0), "achievementText1").AddComponent<GUIText>();
+			Game.Make("achievementText2", new Vector3(2, .305f, 0), "achievementText2").AddComponent<GUIText>();
+		});
+	}
+
+	static float BoxScore(string box) { return Game.Number(GameObject.Find(box).transform.Find("boxScore"), 0.051757812f); }
+	static float Count(string box, string counter) { return Game.Number(GameObject.Find(box).transform.Find(counter), 0.051757812f); }
+
+	[Fact]
+	public void TheBoxesShowTheirTotalsAndATapOpensTheirLevels()
+	{
+		Game.Reset();
+		Game.Managers("Title");
+		GameManager game = GameManager.instance;
+		game.LevelStars[11] = 2; game.LevelStars[12] = 4; game.LevelStars[20] = 3;
+		game.PlayerScores[11] = 1200; game.PlayerScores[20] = 34;
+		game.KillCounts[1] = 150; game.KillCounts[3] = 320; game.KillCounts[2] = 90;
+		BoxSelect();
+		Assert.Equal(1234, BoxScore("cubeBox2"));
+		Assert.Equal(8, Count("cubeBox2", "goldCount"));
+		Assert.Equal(1, Count("cubeBox2", "perfectCount"));
+		Assert.Equal(0, Count("cubeBox1", "goldCount"));
+		Assert.Equal(320, BoxScore("cubeEndless"));
+		Assert.Null(GameObject.Find("cubeInsane"));
+
+		// A press and release within 20 px is a tap.
+		Vector3 at = Game.ScreenPoint(GameObject.Find("cubeBox1"));
+		StandIn.Mouse(at, true); StandIn.Frame();
+		StandIn.Mouse(at + new Vector3(30, 0, 0), false); StandIn.Frame();
+		Assert.Equal("BoxSelect", Application.loadedLevelName);
+		Game.Tap(GameObject.Find("cubeBox1"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+		Assert.Equal(1, game.boxSelected);
+		BoxSelect();
+		Assert.Equal(0f, GameObject.Find("boxSlider").transform.position.x);
+		Game.Tap(GameObject.Find("cubeEndless"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelectEndless", Application.loadedLevelName);
+		Assert.Equal(-1, game.boxSelected);
+		BoxSelect();
+		Assert.Equal(8.1f, GameObject.Find("boxSlider").transform.position.x, 3);
+	}
+
+	[Fact]
+	public void ADragSlidesOneBoxWithinTheLimitsAndBlendsTheColours()
+	{
+		Game.Reset();
+		Game.Managers("Title");
+		BoxSelect();
+		Transform slider = GameObject.Find("boxSlider").transform;
+		GameObject background = GameObject.Find("background");
+		Game.Drag(GameObject.Find("cubeBox1"), new Vector3(-100, 0, 0));
+		StandIn.Run(0.25f);
+		Assert.InRange(slider.position.x, -8f, -1f);
+		StandIn.Run(0.5f);
+		Assert.Equal(-8.1f, slider.position.x, 3);
+		Assert.Equal(0.157f, Floor.color.r, 0.04f);
+		Game.Drag(background, new Vector3(-100, 0, 0));
+		StandIn.Run(1);
+		Game.Drag(background, new Vector3(-100, 0, 0));
+		StandIn.Run(1);
+		Assert.Equal(-16.2f, slider.position.x, 3);
+		Assert.Equal(0.78431f, Floor.color.r, 0.04f);
+
+		Game.Drag(background, new Vector3(300, 0, 0));
+		StandIn.Run(1);
+		Assert.Equal(-8.1f, slider.position.x, 3);
+		for (int i = 0; i < 3; i++) { Game.Drag(background, new Vector3(100, 0, 0)); StandIn.Run(1); }
+		Assert.Equal(8.1f, slider.position.x, 3);
+		Assert.Equal(0.7451f, Floor.color.r, 0.04f);
+		Assert.Equal(0.55f, Wall.color.r, 0.04f);
+
+		// With a star on level 30 the insane box is there and can be reached.
+		GameManager.instance.LevelStars[30] = 1;
+		BoxSelect();
+		slider = GameObject.Find("boxSlider").transform;
+		background = GameObject.Find("background");
+		Assert.NotNull(GameObject.Find("cubeInsane"));
+		for (int i = 0; i < 4; i++) { Game.Drag(background, new Vector3(-100, 0, 0)); StandIn.Run(1); }
+		Assert.Equal(-24.3f, slider.position.x, 3);
+	}
+
+	[Fact]
+	public void TheAchievementsViewShowsEachBadgeAndItsDescription()
+	{
+		Game.Reset();
+		Game.Managers("Title");
+		GameManager.instance.Achievements[11] = 1;
+		BoxSelect();
+		Transform hud = GameObject.Find("/mainCameraBoxSelect/HUD").transform;
+		GUIText text1 = GameObject.FindGameObjectWithTag("achievementText1").guiText, text2 = GameObject.FindGameObjectWithTag("achievementText2").guiText;
+		Game.Tap(hud.Find("achieveButton").gameObject);
+		Assert.True(mainCamera.isAchieveOn);
+		Assert.Equal(new[] { "CHOOSE AN ACHIEVEMENT", "TO SEE ITS DESCRIPTION" }, new[] { text1.text, text2.text });
+		Assert.Equal(new Vector3(0, 1.435f, -2.5f), hud.Find("achievements").localPosition);
+		Assert.Same(CubeMain, hud.Find("achievements/tile1").renderer.sharedMaterial);
+		Assert.NotSame(CubeMain, hud.Find("achievements/tile0").renderer.sharedMaterial);
+		Assert.NotEqual(hud.Find("achievements/tile0").GetComponent<MeshFilter>().mesh.uv[0], hud.Find("achievements/tile2").GetComponent<MeshFilter>().mesh.uv[0]);
+
+		Game.Tap(hud.Find("achievements/tile2").gameObject);
+		Assert.Equal("The Survivor", text1.text);
+		Assert.StartsWith("Survive at least 500 cubes", text2.text);
+		Assert.True(Game.Sound("achievementSound").isPlaying);
+
+		Game.Tap(hud.Find("achieveBack").gameObject);
+		Assert.False(mainCamera.isAchieveOn);
+		Assert.Equal(100f, hud.Find("achievements").localPosition.x);
+
+		// The back key first closes the view, then goes to the title; from the credits it goes there too.
+		Game.Tap(hud.Find("achieveButton").gameObject);
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Equal(100f, hud.Find("achievements").localPosition.x);
+		Assert.Equal("BoxSelect", Application.loadedLevelName);
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Equal("Title", Application.loadedLevelName);
+		Game.Screen("Credits", () => GameObject.FindGameObjectWithTag("MainCamera").AddComponent<mainCamera>());
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Equal("Title", Application.loadedLevelName);
+	}
+}
