@@ -431,3 +431,177 @@ public class BoxSelectTests
 		Assert.Equal("Title", Application.loadedLevelName);
 	}
 }
+
+public class LevelSelectTests
+{
+	static void Shop(GameObject camera)
+	{
+		camera.name = "mainCameraLevelSelect";
+		camera.AddComponent<mainCamera>();
+		GameObject hud = Game.Make("HUD", new Vector3(0, 0, 4), "Untagged", 0, camera.transform);
+		GameObject confirmBox = Game.Make("confirmBox", new Vector3(50, 50, -2.5f), "Untagged", 0, hud.transform);
+		Game.Icons(confirmBox, "buy", "questionBlue", "cantAfford");
+		Game.Make("confirmBoxes", new Vector3(0, 0, -2.5f), "Untagged", 0, hud.transform);
+		Game.Make("confirmBoxesText", Vector3.zero, "confirmBoxesText");
+		GameObject left = Game.Make("confirmButtonsLeft", new Vector3(50, 50, -2.5f), "Untagged", 0, hud.transform);
+		Game.Box("buttonCancel", new Vector3(.3f, -1.3f, 0), new Vector3(.2f, .2f, .1f), "Untagged", 11, left.transform).AddComponent<closeConfirm>();
+		GameObject right = Game.Make("confirmButtonsRight", new Vector3(50, 50, -2.5f), "Untagged", 0, hud.transform);
+		Game.Box("buttonConfirm", new Vector3(-.3f, -1.3f, 0), new Vector3(.2f, .2f, .1f), "Untagged", 11, right.transform).AddComponent<buyConfirm>();
+		GameObject buttons = Game.Make("buyButtons", Vector3.zero, "Untagged", 0, hud.transform);
+		GameObject money = Game.Make("moneyPoints", new Vector3(0, 2, 0), "Untagged", 0, buttons.transform);
+		Game.Digits(money, 6);
+		money.AddComponent<moneyPoints>();
+		string[] names = { "buttonNormal", "buttonHeavy", "buttonSplode", "buttonHoming", "buttonSlow", "buttonDecoy" };
+		for (int i = 0; i < names.Length; i++) {
+			GameObject button = Game.Box(names[i], new Vector3(-2.5f + i, -1.5f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, buttons.transform);
+			button.AddComponent<Animation>();
+			GameObject count = Game.Make("sphereCount", Vector3.zero, "Untagged", 0, button.transform);
+			count.AddComponent<MeshFilter>().sharedMesh = Game.Quad();
+			count.AddComponent<Renderer>();
+			Game.Icons(button, "buyPrice", "buttonNormalSplitter", "buttonNormalSplitter2");
+			Game.Icons(Game.Make("unlock", Vector3.zero, "Untagged", 0, button.transform), "unlockBlue", "unlockBlue2");
+			button.AddComponent<buySphere>();
+		}
+		GameObject achievement = Game.Make("achievement", Vector3.zero, "achievement");
+		achievement.AddComponent<achieve>();
+		Game.Make("achievementBadge", Vector3.zero, "Untagged", 0, achievement.transform).AddComponent<MeshFilter>().sharedMesh = Game.Quad();
+		Game.Make("achievementText", Vector3.zero, "achievementText").AddComponent<GUIText>();
+	}
+
+	static void LevelSelect(System.Action more)
+	{
+		Game.Screen("LevelSelect", () => { Shop(GameObject.FindGameObjectWithTag("MainCamera")); more(); });
+	}
+
+	static bool Shown(string box, string icon) { return GameObject.Find(box).transform.Find(icon).renderer.enabled; }
+
+	[Fact]
+	public void TheLevelBoxesShowTheirStarsAndOpenAfterTheLevelBefore()
+	{
+		Game.Reset();
+		Game.Managers("BoxSelect");
+		GameManager game = GameManager.instance;
+		game.boxSelected = 2;
+		game.LevelStars[10] = 1; game.LevelStars[11] = 2; game.LevelStars[12] = 3; game.LevelStars[13] = 4;
+		LevelSelect(() => {
+			for (int i = 1; i <= 5; i++) Game.LevelBox(i, new Vector3(-4 + 2 * i, 1, 0));
+			Game.LevelBox(10, new Vector3(0, -2, 0));
+			Game.LevelBox(6, new Vector3(2, -2, 0)).gameObject.AddComponent<Rigidbody>();
+			Game.Box("floor", new Vector3(2, -4, 0), new Vector3(20, 1, 20), "floor");
+		});
+		Assert.True(Shown("cube1", "star1") && Shown("cube1", "star3") && !Shown("cube1", "star2"));
+		Assert.True(Shown("cube2", "star1") && Shown("cube2", "star2") && Shown("cube2", "star3"));
+		Assert.True(Shown("cube3", "starPerfect") && !Shown("cube3", "star2"));
+		Assert.True(Shown("cube4", "play") && !Shown("cube4", "locked"));
+		Assert.True(Shown("cube5", "locked") && !Shown("cube5", "digit") && !Shown("cube5", "play"));
+		Assert.True(Shown("cube10", "locked") && !Shown("cube10", "digit0"));
+
+		Game.Tap(GameObject.Find("cube5"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+		StandIn.Run(1);
+		Assert.True(Game.Sound("cubeLargeSound1").isPlaying);
+		Assert.Equal(0.3f, Game.Sound("cubeLargeSound1").volume);
+		Assert.Equal(0.1f, Game.Sound("cubeLargeSound2").volume);
+		Game.Tap(GameObject.Find("cube4"));
+		StandIn.Frame();
+		Assert.Equal("Level2_4", Application.loadedLevelName);
+		Assert.Equal(new[] { 2, 4 }, new[] { game.currentBox, game.currentLevel });
+	}
+
+	[Fact]
+	public void TheEndlessModesOpenByKillCount()
+	{
+		Game.Reset();
+		Game.Managers("BoxSelect");
+		GameManager game = GameManager.instance;
+		game.boxSelected = -1;
+		game.KillCounts[1] = 150;
+		game.KillCounts[2] = 520;
+		Game.Screen("LevelSelectEndless", () => { for (int i = 1; i <= 3; i++) Game.EndlessBox(i, new Vector3(-4 + 2 * i, 0, 0)); });
+		Assert.Equal(150, Game.Number(GameObject.Find("endless1").transform.Find("boxScore"), 0.051757812f));
+		Assert.True(Shown("endless1", "high score") && Shown("endless1", "the") && !Shown("endless1", "tounlock"));
+		Assert.True(Shown("endless2", "locked") && Shown("endless2", "numbertounlock") && !Shown("endless2", "word2"));
+		Assert.Equal(-1, Game.Number(GameObject.Find("endless2").transform.Find("boxScore"), 0.051757812f));
+		Assert.Equal(0, Game.Number(GameObject.Find("endless3").transform.Find("boxScore"), 0.051757812f));
+		Game.Tap(GameObject.Find("endless2"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelectEndless", Application.loadedLevelName);
+		Game.Tap(GameObject.Find("endless3"));
+		StandIn.Frame();
+		Assert.Equal("Endless3", Application.loadedLevelName);
+		Assert.Equal(new[] { -1, 3 }, new[] { game.currentBox, game.currentLevel });
+
+		game.KillCounts[2] = 0;
+		game.KillCounts[1] = 200;
+		Game.Screen("LevelSelectEndless", () => { for (int i = 1; i <= 3; i++) Game.EndlessBox(i, new Vector3(-4 + 2 * i, 0, 0)); });
+		Assert.False(Shown("endless2", "locked"));
+		Assert.True(Shown("endless3", "locked"));
+	}
+
+	static GameObject Button(string name) { return GameObject.Find("/mainCameraLevelSelect/HUD/buyButtons/" + name); }
+	static GameObject Confirm() { return GameObject.Find("/mainCameraLevelSelect/HUD/confirmButtonsRight/buttonConfirm"); }
+	static Transform ConfirmBox() { return GameObject.Find("/mainCameraLevelSelect/HUD/confirmBox").transform; }
+	static int Money() { return Game.Number(Button("moneyPoints").transform, 0.029296875f); }
+
+	[Fact]
+	public void TheShopUnlocksUpgradesAndSellsSpheres()
+	{
+		Game.Reset();
+		Game.Managers("BoxSelect");
+		GameManager game = GameManager.instance;
+		game.totalMoneyPoints = 1234567;
+		LevelSelect(() => { });
+		Assert.Equal(999999, Money());
+
+		game.totalMoneyPoints = 15000;
+		Game.Tap(Button("buttonSlow"));
+		Assert.True(mainCamera.isBuyOn);
+		Assert.True(ConfirmBox().Find("cantAfford").renderer.enabled && !ConfirmBox().Find("buy").renderer.enabled);
+		Assert.Equal(50f, Confirm().transform.parent.localPosition.x);
+		Game.Tap(GameObject.Find("/mainCameraLevelSelect/HUD/confirmButtonsLeft/buttonCancel"));
+		Assert.False(mainCamera.isBuyOn);
+		Assert.Equal(50f, ConfirmBox().localPosition.x);
+
+		Game.Tap(Button("buttonHeavy"));
+		Assert.True(ConfirmBox().Find("buy").renderer.enabled && ConfirmBox().Find("questionBlue").renderer.enabled);
+		Game.Tap(Confirm());
+		Assert.Equal(0, game.sphereHeavyCount);
+		Assert.Equal(7000, game.totalMoneyPoints);
+		Assert.Equal(7000, Money());
+		Assert.Equal(1, game.Achievements[2]);
+		Assert.Equal(0, PlayerPrefs.GetInt("sphereHeavyCount"));
+		Assert.True(Game.Sound("buySound1").isPlaying);
+		Assert.True(Button("buttonHeavy").transform.Find("sphereCount").renderer.enabled);
+
+		Game.Tap(Button("buttonHeavy"));
+		Assert.Equal(1, game.sphereHeavyCount);
+		Assert.Equal(6200, game.totalMoneyPoints);
+		Assert.Equal(6200, Money());
+		game.totalMoneyPoints = 700;
+		Game.Tap(Button("buttonHeavy"));
+		Assert.Equal(1, game.sphereHeavyCount);
+		Assert.True(Game.Sound("buttonCancelSound").isPlaying);
+
+		// The normal sphere's upgrades: 10000, then 25000.
+		game.totalMoneyPoints = 40000;
+		Game.Tap(Button("buttonNormal"));
+		Game.Tap(Confirm());
+		Assert.Equal(new[] { 2, 30000 }, new[] { game.sphereNormalLevel, game.totalMoneyPoints });
+		Assert.True(Button("buttonNormal").transform.Find("unlock/unlockBlue2").renderer.enabled);
+		Game.Tap(Button("buttonNormal"));
+		Game.Tap(Confirm());
+		Assert.Equal(new[] { 3, 5000 }, new[] { game.sphereNormalLevel, game.totalMoneyPoints });
+		Assert.Equal(1, game.Achievements[6]);
+
+		// With the buy box open the back key closes it; then it goes to the box select screen.
+		Game.Tap(Button("buttonDecoy"));
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Equal(50f, ConfirmBox().localPosition.x);
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Equal("BoxSelect", Application.loadedLevelName);
+	}
+}
