@@ -605,3 +605,72 @@ public class LevelSelectTests
 		Assert.Equal("BoxSelect", Application.loadedLevelName);
 	}
 }
+
+public class ScreenPieceTests
+{
+	[Fact]
+	public void TheTitleAndCreditsPiecesDoTheirParts()
+	{
+		// logoTitle: a landing on the logo with its fading echo.
+		Game.Reset();
+		Game.Managers("Title");
+		GameObject falling = Game.Box("logoCube", new Vector3(0, 3, 0), Vector3.one);
+		falling.AddComponent<Rigidbody>();
+		falling.AddComponent<logoTitle>();
+		Game.Box("logo", Vector3.zero, new Vector3(4, 1, 1), "titleLogo");
+		Game.Until(() => Game.Sound("cubeGiantSound1").isPlaying, 2);
+		Assert.Equal(0.6f, Game.Sound("cubeGiantSound1").volume);
+		StandIn.Run(0.85f);
+		Assert.Equal(new[] { 0.4f, 0.2f }, new[] { Game.Sound("cubeGiantSound2").volume, Game.Sound("cubeGiantSound3").volume });
+		Assert.True(Game.Sound("cubeGiantSound3").isPlaying);
+
+		// credits: the cubes' target, time at double speed, a heavy bounce when a cube hits it.
+		Game.Screen("Credits", () => Game.Box("credits", new Vector3(0, 0, 5), Vector3.one).AddComponent<credits>());
+		GameObject target = GameObject.Find("credits");
+		Assert.Same(target, LevelManager.enemyTarget);
+		StandIn.Run(0.2f);
+		Assert.Equal(2f, Time.timeScale);
+		cubeEnemy cube = Game.Cube(cubeEnemy.CubeSize.small, new Vector3(5, 0, 5));
+		StandIn.Frame();
+		cube.transform.position = target.transform.position;
+		StandIn.Frame();
+		Assert.True(Game.Sound("sphereBounceHeavySound1").isPlaying);
+
+		// HUDRes: corner pieces at the HUD camera's viewport corners, rescaling on a 4:3 screen.
+		Game.Reset();
+		StandIn.ScreenSize(1024, 768);
+		Game.Managers("Title");
+		GameObject hudCamera = Game.Make("hudCamera", new Vector3(0, 0, -10), "HudCamera");
+		hudCamera.AddComponent<Camera>();
+		HUDRes upperRight = new GameObject("upperRight").AddComponent<HUDRes>();
+		upperRight.isUpperRight = true;
+		HUDRes logo = new GameObject("logo").AddComponent<HUDRes>();
+		logo.isTitleLogo = true;
+		HUDRes plain = new GameObject("plain").AddComponent<HUDRes>();
+		StandIn.Frame();
+		Assert.Equal(hudCamera.camera.ViewportToWorldPoint(new Vector3(1, 1, .5f)), upperRight.transform.localPosition);
+		Assert.Equal(new Vector3(.91f, .91f, .91f), logo.transform.localScale);
+		Assert.Equal(new Vector3(.83f, .83f, 1), plain.transform.localScale);
+
+		// HUDFPS: the frame rate every half second, green from 30, red from 10, black below.
+		GameObject fps = new GameObject("fps");
+		fps.AddComponent<GUIText>().material = new Material("font");
+		fps.AddComponent<HUDFPS>();
+		StandIn.Run(0.6f);
+		Assert.Equal("60.00 FPS", fps.guiText.text);
+		Assert.Equal(Color.green.g, fps.guiText.material.color.g);
+		for (int i = 0; i < 25; i++) StandIn.Frame(1 / 20f);
+		Assert.Equal("20.00 FPS", fps.guiText.text);
+		Assert.Equal(Color.red.r, fps.guiText.material.color.r);
+		for (int i = 0; i < 8; i++) StandIn.Frame(1 / 5f);
+		Assert.Equal(Color.black.r, fps.guiText.material.color.r);
+
+		// audioVisualization: with no sound the colour cubes take their base tint.
+		Material tint = new Material("tint");
+		for (int i = 0; i < 12; i++) Game.Make("colorCube" + i, Vector3.zero).AddComponent<Renderer>().sharedMaterial = tint;
+		new GameObject("visualization").AddComponent<audioVisualization>();
+		StandIn.Run(0.2f);
+		Assert.Equal(0.68f, tint.color.r, 3);
+		Assert.Equal(0.68f, tint.color.b, 3);
+	}
+}
