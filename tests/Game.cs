@@ -146,6 +146,13 @@ static class Game
 		script.decoyBreak = StandIn.Prefab(new GameObject("decoyBreak"));
 		script.homingBreak = StandIn.Prefab(new GameObject("homingBreak"));
 		script.heavyBreak = StandIn.Prefab(new GameObject("heavyBreak"));
+		if (type == playerSphere.PlayerType.boom) {
+			GameObject zone = Box("bulletTimeZone", Vector3.zero, Vector3.one, "Untagged", 0, sphere.transform);
+			zone.GetComponent<Collider>().isTrigger = true;
+			zone.AddComponent<boomBulletTime>();
+			script.boomBreak = StandIn.Prefab(new GameObject("boomBreak"));
+			script.sphereExplosion = StandIn.Prefab(new GameObject("sphereExplosion"));
+		}
 		return StandIn.Prefab(sphere);
 	}
 

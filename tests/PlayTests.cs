@@ -189,9 +189,7 @@ public class SphereTests
 	static GameObject BoomPrefab()
 	{
 		GameObject prefab = Game.SpherePrefab(playerSphere.PlayerType.boom);
-		GameObject zone = Game.Box("bulletTimeZone", Vector3.zero, new Vector3(60, 60, 60), "Untagged", 0, prefab.transform);
-		zone.GetComponent<Collider>().isTrigger = true;
-		zone.AddComponent<boomBulletTime>();
+		prefab.transform.Find("bulletTimeZone").localScale = new Vector3(60, 60, 60);
 		playerSphere PS = (playerSphere)prefab.GetComponent("playerSphere");
 		PS.boomBreak = BoomBreak();
 		GameObject explosionPrefab = Game.Box("sphereExplosion", Vector3.zero, Vector3.one, "sphereExplosion");
