@@ -162,3 +162,158 @@ public class CubeTests
 		Assert.Equal(kills + 1, game.totalKillCount);
 	}
 }
+
+public class LevelObjectTests
+{
+	static GameObject Trigger(string name, Vector3 position, Vector3 scale, System.Type script, string tag = "Untagged")
+	{
+		GameObject go = Game.Box(name, position, scale, tag);
+		go.GetComponent<Collider>().isTrigger = true;
+		go.AddComponent(script);
+		return go;
+	}
+
+	static GameObject Sphere(playerSphere.PlayerType type, Vector3 position)
+	{
+		GameObject sphere = (GameObject)Object.Instantiate(Game.SpherePrefab(type), position, Quaternion.identity);
+		((playerSphere)sphere.GetComponent("playerSphere")).sphereState = playerSphere.SphereState.launched;
+		sphere.rigidbody.useGravity = false;
+		return sphere;
+	}
+
+	// Moves the object into the other and runs that frame.
+	static void Enter(GameObject what, GameObject into)
+	{
+		what.transform.position = into.transform.position;
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void TheLevelObjectsActOnCubesAndSpheres()
+	{
+		Game.Reset();
+		Game.Level("Level2_3", () => {
+			Game.Scoring();
+			Trigger("popPad", new Vector3(-40, 1.3f, 10), new Vector3(2, 2, 2), typeof(popPad));
+			Trigger("volcano", new Vector3(-30, 0, 10), new Vector3(2, 2, 2), typeof(popPadVolcano));
+			Trigger("portpitIn", new Vector3(-20, 0, 10), new Vector3(2, 2, 2), typeof(portpitIn)).GetComponent<portpitIn>().targetNumber = "2";
+			Game.Make("portpitTarget2", new Vector3(-20, 0, 40));
+			Trigger("magnet", new Vector3(-10, 0, 10), new Vector3(2, 2, 2), typeof(magnet)).transform.parent = Game.Make("magnetBase", new Vector3(-10, 0, 10)).transform;
+			Trigger("magnetField", new Vector3(0, 0, 40), new Vector3(10, 10, 10), typeof(magnetField));
+			mazeRow row = Game.Make("mazeRow", new Vector3(10, 0, 10)).AddComponent<mazeRow>();
+			row.leftLimit = 8; row.rightLimit = 12;
+			Trigger("mazeShield1", new Vector3(20, 0, 10), new Vector3(3, 2, .2f), typeof(mazeShield1));
+			Trigger("mazeShield2", new Vector3(30, 0, 10), new Vector3(3, 2, .2f), typeof(mazeShield2));
+			GameObject shield = Trigger("cubeShield", Vector3.zero, Vector3.one, typeof(cubeShield));
+			Game.Make("cubeShielder", new Vector3(40, 0, 10)).AddComponent<cubeShielder>().cubeShield = StandIn.Prefab(shield);
+			Trigger("respawner", new Vector3(50, 0, 10), new Vector3(2, 2, 2), typeof(respawner)).GetComponent<respawner>().spawnPoint = Game.Make("spawnPoint", new Vector3(50, 0, 50));
+			GameObject meteorGO = Game.Make("meteor", new Vector3(0, 30, 0));
+			for (int i = 0; i < 7; i++) Game.Cube(cubeEnemy.CubeSize.small, new Vector3(i * 2, 30, 0), cubeEnemy.CubeState.still).transform.parent = meteorGO.transform;
+			meteorGO.AddComponent<meteor>().awakenDelay = 2;
+			Game.Box("cubeGianormous", new Vector3(0, -100, 0), Vector3.one);
+			Trigger("gianormousHandler", new Vector3(60, 0, 10), new Vector3(2, 2, 2), typeof(gianormousHandler));
+			GameObject walls = Game.Make("walls", Vector3.zero);
+			Game.Make("floorMain", Vector3.zero, "Untagged", 0, walls.transform).AddComponent<Renderer>().sharedMaterial = BoxSelectTests.Floor;
+			Game.Make("wallRight", Vector3.zero, "Untagged", 0, walls.transform).AddComponent<Renderer>().sharedMaterial = BoxSelectTests.Wall;
+			walls.AddComponent<wallColor>();
+			for (int i = 0; i < 5; i++) Game.Cube(cubeEnemy.CubeSize.small, new Vector3(-50 + 3 * i, 0, 60), cubeEnemy.CubeState.still);
+		});
+		cubeEnemy[] cubes = System.Array.FindAll(StandIn.FindAll<cubeEnemy>(), c => c.transform.position.z == 60);
+		Assert.Equal(0.157f, BoxSelectTests.Floor.color.r, 0.001f);
+		Assert.Equal(0.125f, BoxSelectTests.Wall.color.r, 0.001f);
+
+		// popPad and popPadVolcano throw a cube that is not bouncing; it then stays still for 5 s.
+		GameObject pad = GameObject.Find("popPad");
+		Assert.True(pad.transform.position.y == 1.3f || pad.transform.position.y == 2.07f);
+		Enter(cubes[0].gameObject, pad);
+		Assert.True(cubes[0].rigidbody.velocity.y > 10);
+		Assert.True(cubes[0].isBouncing);
+		cubes[0].rigidbody.velocity = Vector3.zero;
+		cubes[0].transform.position = new Vector3(-40, 100, 60);
+		StandIn.Frame();
+		Enter(cubes[1].gameObject, GameObject.Find("volcano"));
+		Assert.True(cubes[1].rigidbody.velocity.y > 10);
+
+		// portpitIn keeps the offset; respawner puts a cube back at its spawn point.
+		GameObject pit = GameObject.Find("portpitIn");
+		cubes[2].transform.position = pit.transform.position + new Vector3(.5f, 0, 0);
+		StandIn.Frame();
+		Assert.Equal(new Vector3(-19.5f, 0, 40), cubes[2].transform.position);
+		Enter(cubes[3].gameObject, GameObject.Find("respawner"));
+		Assert.Equal(new Vector3(50, 0, 50), cubes[3].transform.position);
+
+		// magnet: turns its parent and destroys a sphere that is not heavy.
+		GameObject magnetGO = GameObject.Find("magnet");
+		GameObject normal = Sphere(playerSphere.PlayerType.normal, new Vector3(0, -50, 0)), heavy = Sphere(playerSphere.PlayerType.heavy, new Vector3(5, -50, 0));
+		Enter(normal, magnetGO);
+		StandIn.Frame();
+		Assert.True(normal == null);
+		Enter(heavy, magnetGO);
+		StandIn.Frame();
+		Assert.True(heavy != null);
+		Assert.True(magnetGO.transform.parent.eulerAngles.y > 0);
+
+		// magnetField pulls a sphere inside it toward its centre.
+		GameObject pulled = Sphere(playerSphere.PlayerType.normal, new Vector3(3, 0, 40));
+		StandIn.Run(0.2f);
+		Assert.True(pulled.rigidbody.velocity.x < 0);
+
+		// mazeShield2 and cubeShield: a heavy sphere breaks them, any other sphere is destroyed.
+		GameObject maze2 = GameObject.Find("mazeShield2"), placed = GameObject.Find("cubeShield(Clone)");
+		Assert.InRange(placed.transform.position.y, -500f, -497.8f);
+		GameObject light = Sphere(playerSphere.PlayerType.decoy, new Vector3(30, -50, 0));
+		Enter(light, maze2);
+		StandIn.Frame();
+		Assert.True(light == null && maze2 != null);
+		Enter(heavy, maze2);
+		StandIn.Frame();
+		Assert.True(maze2 == null);
+		Enter(heavy, placed);
+		StandIn.Frame();
+		Assert.True(placed == null);
+
+		// mazeRow slides between its limits; mazeShield1 rises 2.2 and waits before it falls.
+		StandIn.Run(2);
+		Assert.InRange(GameObject.Find("mazeRow").transform.position.x, 8f, 12f);
+		Assert.Equal(2.2f, GameObject.Find("mazeShield1").transform.position.y, 3);
+
+		// meteor: its pieces wake after the delay, land at a random place and move as cubes.
+		StandIn.Run(1.1f);
+		Assert.Null(GameObject.Find("meteor"));
+		cubeEnemy bit = System.Array.Find(StandIn.FindAll<cubeEnemy>(), c => c.transform.position.y < 30 && c.transform.parent == null && c.transform.position.z != 60);
+		Assert.NotNull(bit);
+		Assert.Equal(cubeEnemy.CubeState.move, bit.cubeState);
+		Assert.True(bit.rigidbody.useGravity);
+
+		// gianormousHandler moves the giant after 3 s and goes when a cube enters it.
+		Assert.Equal(new Vector3(0, 40, 30), GameObject.Find("cubeGianormous").transform.position);
+		Enter(cubes[4].gameObject, GameObject.Find("gianormousHandler"));
+		StandIn.Frame();
+		Assert.Null(GameObject.Find("gianormousHandler"));
+		Assert.Equal(cubeEnemy.CubeState.still, cubes[0].cubeState);
+		StandIn.Run(1.5f);
+		Assert.Equal(cubeEnemy.CubeState.move, cubes[0].cubeState);
+		Assert.False(cubes[0].isBouncing);
+	}
+
+	[Fact]
+	public void TheCalibratingCountdownHoldsTimeThenLeaves()
+	{
+		Game.Reset();
+		Game.Level("Level1_2", () => {
+			GameObject countdown = Game.Make("calibrating", new Vector3(0, 0, -2.5f));
+			string[] digits = { "calibrating1", "calibrating2", "calibrating3" };
+			for (int i = 0; i < 3; i++) Game.Make(digits[i], Vector3.zero, "Untagged", 0, countdown.transform).transform.eulerAngles = new Vector3(0, i == 0 ? 90 : 200, 0);
+			Game.Make("calibratingCircle", Vector3.zero, "Untagged", 0, countdown.transform);
+			countdown.AddComponent<calibrating>();
+		});
+		Transform countdownT = GameObject.Find("calibrating").transform;
+		StandIn.Run(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.InRange(countdownT.Find("calibrating3").eulerAngles.y, 170f, 190f);
+		Assert.Equal(90f, countdownT.Find("calibrating1").eulerAngles.y, 2);
+		Game.Until(() => Time.timeScale == 1f, 5);
+		Assert.InRange(countdownT.Find("calibrating1").eulerAngles.y, 0f, 60f);
+		Game.Until(() => countdownT == null, 2);
+	}
+}
