@@ -317,3 +317,108 @@ public class LevelObjectTests
 		Game.Until(() => countdownT == null, 2);
 	}
 }
+
+public class ScoringTests
+{
+	[Fact]
+	public void KillsInQuickSuccessionRaiseTheComboAndItsAchievementsComeOneAfterAnother()
+	{
+		Game.Reset();
+		Game.Level("Level1_2", () => {
+			Game.Scoring();
+			for (int i = 0; i < 61; i++) Game.Cube(cubeEnemy.CubeSize.small, new Vector3(-30 + i, 0, 30), cubeEnemy.CubeState.still);
+			Game.Cube(cubeEnemy.CubeSize.large, new Vector3(0, 0, 50), cubeEnemy.CubeState.still);
+			Game.Cube(cubeEnemy.CubeSize.huge, new Vector3(10, 0, 50), cubeEnemy.CubeState.still);
+		});
+		ScoreManager scores = ScoreManager.instance;
+		Assert.Equal(61 * 100 + 600 + 3100, scores.baselineScore);
+		cubeEnemy[] cubes = StandIn.FindAll<cubeEnemy>();
+		Transform lives = GameObject.FindGameObjectWithTag("scoreLives").transform;
+		GameObject achievement = GameObject.FindGameObjectWithTag("achievement");
+		GUIText text = GameObject.FindGameObjectWithTag("achievementText").guiText;
+		int[] expected = { 100, 300, 600, 1000, 1500, 2000 };
+		for (int i = 0; i < 61; i++) {
+			cubes[i].transform.position = new Vector3(cubes[i].transform.position.x, -11, 30);
+			StandIn.Frame();
+			if (i < expected.Length) {
+				Assert.Equal(expected[i], LevelManager.levelScore);
+				Assert.Equal(expected[i], Game.Number(lives, 0.0292968750f));
+				Assert.Equal(-11f, scores.scores[i].transform.position.y);
+			}
+			if (i == 19) {
+				Assert.Equal(1, GameManager.instance.Achievements[21]);
+				Assert.Equal("Killer Combo", text.text);
+				Assert.True(Game.Sound("achievementSound").isPlaying);
+				Assert.Equal(new Vector3(0, 1.435f, -2.5f), achievement.transform.localPosition);
+			}
+		}
+		Assert.Equal(5, scores.multiplier);
+		Assert.Equal(61, LevelManager.levelKillCount);
+		Assert.Equal(new[] { 1, 1 }, new[] { GameManager.instance.Achievements[22], GameManager.instance.Achievements[23] });
+		// The twentieth floating score is followed by the sixth while the combo is at x5.
+		Assert.InRange(scores.scores[19].transform.position.y, -11f, -10.2f);
+		Assert.InRange(scores.scores[5].transform.position.y, -11f, -10.2f);
+
+		// Each pop-up stays 5 s; the queued ones follow; one already earned is not shown again.
+		StandIn.Run(4);
+		Assert.Equal("Killer Combo", text.text);
+		StandIn.Run(1.1f);
+		Assert.Equal("The Newbie", text.text);
+		StandIn.Run(5);
+		Assert.Equal("Uber Combo", text.text);
+		StandIn.Run(5);
+		Assert.Equal("EnDless Combo", text.text);
+		StandIn.Run(5);
+		Assert.Equal(new Vector3(0, 1.7f, -2.5f), achievement.transform.localPosition);
+		((achieve)achievement.GetComponent("achieve")).showAchievement(21);
+		StandIn.Frame();
+		Assert.Equal(new Vector3(0, 1.7f, -2.5f), achievement.transform.localPosition);
+
+		// A kill more than a second after the last starts the combo again.
+		cubes[61].transform.position = new Vector3(0, -11, 50);
+		StandIn.Frame();
+		Assert.Equal(1, scores.multiplier);
+	}
+
+	[Fact]
+	public void TheExplosionsTakeTurnsAndTheEffectsRunTheirCourse()
+	{
+		Game.Reset();
+		Game.Level("Level1_2", () => {
+			GameObject boom = Game.Make("boom", Vector3.zero);
+			boom.AddComponent<Renderer>();
+			boom.AddComponent<sphereExplosion>();
+			Game.Make("popper", new Vector3(0, 10, 40)).AddComponent<ParticlePopper>().boom1 = StandIn.Prefab(Game.Make("particleBoom", Vector3.zero));
+		});
+		// sphereExplosion grows, fades once past 4 and goes.
+		GameObject boom = GameObject.Find("boom");
+		Game.Until(() => boom.transform.localScale.x > 4, 1);
+		StandIn.Frame();
+		Assert.InRange(boom.renderer.material.GetColor("_TintColor").a, 0f, 0.49f);
+		Game.Until(() => boom == null, 1);
+
+		for (int i = 0; i < 11; i++) SplosionManager.spawnSplosion(new Vector3(i, 0, 20), 2);
+		Transform first = SplosionManager.splosions[0].transform;
+		Assert.Equal(new Vector3(10, 0, 20), first.position);
+		Assert.Equal(new Vector3(1, 0, 20), SplosionManager.splosions[1].transform.position);
+		Assert.Equal(new Vector3(2, 2, 2), first.localScale);
+		Assert.True(first.GetComponentInChildren<ParticleEmitter>().emit);
+		StandIn.Frame(0.034f);
+		Assert.Equal(0.3330078f, first.GetComponent<MeshFilter>().mesh.uv[0].x, 4);
+		for (int i = 0; i < 8; i++) StandIn.Frame(0.034f);
+		Assert.Equal(new Vector3(0, 500, -500), first.position);
+		Assert.False(first.GetComponentInChildren<ParticleEmitter>().emit);
+
+		// ParticlePopper fills a slot every 5 s of its 25 s cycle, within 5 units of itself.
+		StandIn.Run(4);
+		Assert.Null(GameObject.Find("particleBoom(Clone)"));
+		StandIn.Run(21);
+		GameObject[] pops = System.Array.ConvertAll(StandIn.FindAll<Transform>(), t => t.gameObject);
+		pops = System.Array.FindAll(pops, go => go.name == "particleBoom(Clone)");
+		Assert.Equal(5, pops.Length);
+		Assert.All(pops, p => Assert.True(Vector3.Distance(p.transform.position, new Vector3(0, 10, 40)) <= 5 * 1.733f));
+		Object.Destroy(pops[0]);
+		StandIn.Run(5.1f);
+		Assert.Equal(5, System.Array.FindAll(StandIn.FindAll<Transform>(), t => t.name == "particleBoom(Clone)").Length);
+	}
+}
