@@ -102,11 +102,29 @@ static class Game
 			camera.AddComponent<Camera>();
 			camera.AddComponent<touchManager>();
 			GameObject menu = Make("menu", new Vector3(0, 1, 0), "Untagged", 0, Make("HUD", new Vector3(0, 0, 4), "Untagged", 0, parent.transform).transform);
-			Box("menuPause", new Vector3(-.04f, -.04f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, menu.transform).AddComponent<menuPause>();
+			GameObject pause = Box("menuPause", new Vector3(-.04f, -.04f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, menu.transform);
+			pause.AddComponent<Renderer>();
+			pause.AddComponent<menuPause>();
 			Box("menuClose", new Vector3(.5f, -.04f, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, menu.transform).AddComponent<menuPause>();
 			Make("menuBottom", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
 			Make("menuTop", new Vector3(.42f, .42f, 0), "Untagged", 0, menu.transform);
-			Make("tutorial", Vector3.zero, "tutorial").AddComponent<tutorial>();
+			// The tutorial's pieces, as tutorial.doTut looks them up.
+			GameObject tutorials = Make("tutorials", new Vector3(0, 0, 3), "Untagged", 0, parent.transform);
+			GameObject lowerLeft = Make("tutorialLowerLeft", Vector3.zero, "Untagged", 0, tutorials.transform);
+			Make("tutorialArrow", Vector3.zero, "Untagged", 0, lowerLeft.transform).AddComponent<Animation>();
+			GameObject upperRight = Make("tutorialUpperRight", new Vector3(2, 1, 0), "Untagged", 0, tutorials.transform);
+			foreach (string button in new[] { "buttonConfirm", "buttonCancel" }) {
+				GameObject end = Box(button, new Vector3(button == "buttonConfirm" ? -.5f : .5f, 0, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, upperRight.transform);
+				end.AddComponent<Renderer>();
+				end.AddComponent<tutorialButton>();
+			}
+			GameObject tutorialGO = Make("tutorial", new Vector3(50, 1.285f, -2.5f), "tutorial", 0, tutorials.transform);
+			GameObject finger = Make("tutorialFinger", Vector3.zero, "Untagged", 0, tutorialGO.transform);
+			finger.AddComponent<Renderer>();
+			finger.AddComponent<Animation>();
+			Make("tutorialLine", Vector3.zero, "Untagged", 0, Make("tutorialLine", Vector3.zero, "Untagged", 0, tutorialGO.transform).transform).AddComponent<Renderer>();
+			tutorialGO.AddComponent<tutorial>();
+			Make("tutorialTextMain", Vector3.zero, "Untagged", 0, Make("tutorialText", new Vector3(50, 0, 0), "tutorialText").transform).AddComponent<GUIText>();
 			GameObject achievement = Make("achievement", Vector3.zero, "achievement");
 			achievement.AddComponent<achieve>();
 			Make("achievementBadge", Vector3.zero, "Untagged", 0, achievement.transform).AddComponent<MeshFilter>().sharedMesh = Quad();

@@ -422,3 +422,147 @@ public class ScoringTests
 		Assert.Equal(5, System.Array.FindAll(StandIn.FindAll<Transform>(), t => t.name == "particleBoom(Clone)").Length);
 	}
 }
+
+public class PauseAndTutorialTests
+{
+	static GameObject Menu(string path) { return GameObject.Find("/mainCameraParent/HUD/menu/" + path); }
+
+	static void Level(string scene)
+	{
+		Game.Level(scene, () => {
+			Game.Scoring();
+			Game.BallButton("buttonNormal", Game.SpherePrefab(playerSphere.PlayerType.normal), -2);
+			Game.Box("swipePad", new Vector3(0, 1, 5), new Vector3(40, 30, .1f), "Untagged", 11).AddComponent<swipePad>();
+			Game.Cube(cubeEnemy.CubeSize.small, new Vector3(5, 0, 30), cubeEnemy.CubeState.still);
+			GameObject buttons = Game.Make("buttons", new Vector3(0, -1.5f, 0), "Untagged", 0, GameObject.Find("mainCameraParent").transform.Find("HUD/menu"));
+			Game.Box("buttonHelp", new Vector3(-1, 0, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, buttons.transform).AddComponent<buttonHelp>();
+			Game.Box("buttonRestart", new Vector3(0, 0, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, buttons.transform).AddComponent<buttonRestart>();
+			Game.Box("buttonLevelSelect", new Vector3(1, 0, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, buttons.transform).AddComponent<buttonLevelSelect>();
+			Game.Box("nextLevel", new Vector3(2, 0, 0), new Vector3(.3f, .3f, .1f), "Untagged", 11, buttons.transform).AddComponent<nextLevel>();
+		});
+	}
+
+	[Fact]
+	public void ThePauseMenuHoldsTheGameAndItsButtonsLeadOn()
+	{
+		Game.Reset();
+		Level("Level1_2");
+		Transform banner = GameObject.FindGameObjectWithTag("achievement").transform;
+		bulletTime BT = (bulletTime)GameObject.FindGameObjectWithTag("bulletTimeManager").GetComponent("bulletTime");
+		float bannerY = banner.localPosition.y;
+		Game.Tap(Menu("menuPause"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(mainCamera.isMenuOn && BT.isMenuOpen);
+		Assert.Equal(bannerY - 50, banner.localPosition.y, 0.001f);
+		StandIn.Run(0.5f);
+		Assert.Equal(Vector3.zero, Menu("menuBottom").transform.localPosition);
+		Game.Tap(Menu("menuClose"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(mainCamera.isMenuOn || BT.isMenuOpen);
+		Assert.Equal(bannerY, banner.localPosition.y, 0.001f);
+		StandIn.Run(0.5f);
+		Assert.Equal(new Vector3(.42f, .42f, 0), Menu("menuTop").transform.localPosition);
+
+		// The back key opens and closes it.
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.True(mainCamera.isMenuOn);
+		StandIn.Run(0.5f);
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.False(mainCamera.isMenuOn);
+		StandIn.Run(0.5f);
+
+		// Help closes the menu and starts the tutorial; the back key ends it.
+		Game.Tap(Menu("menuPause"));
+		StandIn.Run(0.5f);
+		Game.Tap(Menu("buttons/buttonHelp"));
+		Assert.False(mainCamera.isMenuOn);
+		Assert.True(mainCamera.isTutOn);
+		Assert.Equal(2, LevelManager.tutorialStep);
+		StandIn.KeyUp(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.False(mainCamera.isTutOn);
+		Assert.Equal(0, LevelManager.tutorialStep);
+
+		// Restart loads the level again on the press.
+		GameObject restart = Menu("buttons/buttonRestart");
+		StandIn.Mouse(Game.ScreenPoint(restart), true);
+		StandIn.Frame();
+		StandIn.Frame();
+		Assert.Equal("Level1_2", Application.loadedLevelName);
+		Assert.True(restart == null && Menu("buttons/buttonRestart") != null);
+		StandIn.Mouse(new Vector2(0, 0), false);
+		Level("Level1_10");
+		Game.Tap(Menu("buttons/nextLevel"));
+		StandIn.Frame();
+		Assert.Equal("BoxSelect", Application.loadedLevelName);
+		Level("Level1_4");
+		Game.Tap(Menu("buttons/nextLevel"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+
+		Game.Managers("LevelSelectEndless");
+		PlayerPrefs.SetInt("endlessSave2", 30);
+		Level("Endless2");
+		Game.Tap(Menu("buttons/buttonLevelSelect"));
+		StandIn.Frame();
+		Assert.Equal("LevelSelectEndless", Application.loadedLevelName);
+		Assert.False(PlayerPrefs.HasKey("endlessSave2"));
+		PlayerPrefs.SetInt("endlessSave2", 30);
+		Level("Endless2");
+		Game.Tap(Menu("buttons/buttonRestart"));
+		StandIn.Frame();
+		Assert.Equal("Endless2", Application.loadedLevelName);
+		Assert.False(PlayerPrefs.HasKey("endlessSave2"));
+	}
+
+	[Fact]
+	public void TheTutorialWalksItsStepsAsThePlayerPlays()
+	{
+		Game.Reset();
+		PlayerPrefs.SetInt("swipeOrTilt", 2);
+		Level("Level1_1");
+		GUIText text = GameObject.Find("tutorialText").transform.Find("tutorialTextMain").guiText;
+		Animation finger = GameObject.Find("tutorialFinger").animation;
+		Assert.Equal(1f, StandIn.FindAll<cubeEnemy>()[0].speed);
+		Assert.Equal("CHOOSE YOUR SPHERE BELOW.", text.text);
+		Assert.Equal(2, LevelManager.tutorialStep);
+		Assert.True(mainCamera.isTutOn);
+		Assert.False(Menu("menuPause").renderer.enabled);
+		Assert.Equal(180f, GameObject.FindGameObjectWithTag("scoreLives").transform.localEulerAngles.y, 2);
+
+		string[] chosen = { "SWIPE TO LAUNCH SPHERE.", "LONGER SWIPES = MORE POWER.", "FASTER SWIPES = MORE POWER.", "AIM BY SWIPING LEFT OR RIGHT.", "AIM BY SWIPING LEFT OR RIGHT." };
+		string[] fingers = { "tutorialFingerSlow", "tutorialFingerLong", "tutorialFingerFast", "tutorialFingerRight", "tutorialFingerLeft" };
+		for (int i = 0; i < chosen.Length; i++) {
+			Game.Tap(GameObject.Find("buttonNormal"));
+			Assert.Equal(chosen[i], text.text);
+			Assert.Equal(fingers[i], finger.playing);
+			StandIn.Run(1);
+			Game.Drag(GameObject.Find("flickPad"), new Vector3(0, 100, 0));
+			Assert.Null(finger.playing);
+			StandIn.Run(0.6f);
+		}
+		Assert.Equal("TILT TO LOOK AROUND...", text.text);
+		Assert.Equal(0, GameManager.instance.swipeOrTilt);
+		StandIn.Run(8);
+		Assert.Equal("OR DRAG TO LOOK AROUND.", text.text);
+		Assert.Equal("tutorialFingerDrag", finger.playing);
+		Game.Drag(GameObject.Find("swipePad"), new Vector3(50, 0, 0));
+		Assert.Equal("CAMERA ANGLE AFFECTS AIM.", text.text);
+		Game.Tap(GameObject.Find("buttonNormal"));
+		Assert.Equal("tutorialFingerLong", finger.playing);
+		StandIn.Run(1);
+		Game.Drag(GameObject.Find("flickPad"), new Vector3(0, 100, 0));
+		Assert.Equal("DEFEAT THE CUBES!", text.text);
+		Transform confirm = GameObject.Find("tutorialUpperRight").transform.Find("buttonConfirm");
+		Assert.True(confirm.renderer.enabled);
+
+		Game.Tap(confirm.gameObject);
+		Assert.False(mainCamera.isTutOn);
+		Assert.Equal(0, LevelManager.tutorialStep);
+		Assert.Equal(2, GameManager.instance.swipeOrTilt);
+		Assert.True(Menu("menuPause").renderer.enabled);
+		Assert.Equal(50f, GameObject.Find("tutorialText").transform.position.x);
+	}
+}

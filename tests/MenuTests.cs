@@ -12,7 +12,7 @@ public class TitleTests
 
 	// The title screen: mainCameraTitle (the object the control buttons find as mainCameraParent)
 	// with its camera, the exit prompt, the control chooser and the title buttons.
-	public static void Title()
+	static void Title()
 	{
 		StandIn.AddScene("Title", () => {
 			Game.Bootstrap();
@@ -279,7 +279,7 @@ public class BoxSelectTests
 	}
 
 	// The box select screen: the boxes on boxSlider, the background and the achievements view.
-	public static void BoxSelect()
+	static void BoxSelect()
 	{
 		Game.Screen("BoxSelect", () => {
 			GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
