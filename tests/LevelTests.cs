@@ -454,8 +454,12 @@ public class PauseAndTutorialTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(mainCamera.isMenuOn && BT.isMenuOpen);
 		Assert.Equal(bannerY - 50, banner.localPosition.y, 0.001f);
+		BT.bulletTimeStep = 1;
+		StandIn.Frame();
+		Assert.Equal(0f, Time.timeScale);
 		StandIn.Run(0.5f);
 		Assert.Equal(Vector3.zero, Menu("menuBottom").transform.localPosition);
+		BT.bulletTimeStep = 0;
 		Game.Tap(Menu("menuClose"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(mainCamera.isMenuOn || BT.isMenuOpen);
@@ -564,5 +568,95 @@ public class PauseAndTutorialTests
 		Assert.Equal(2, GameManager.instance.swipeOrTilt);
 		Assert.True(Menu("menuPause").renderer.enabled);
 		Assert.Equal(50f, GameObject.Find("tutorialText").transform.position.x);
+	}
+}
+
+public class EndlessAndBossTests
+{
+	[Fact]
+	public void EndlessModeSpawnsByTheKillBandsAndSavesTheRun()
+	{
+		Game.Reset();
+		Game.Managers("LevelSelectEndless");
+		PlayerPrefs.SetInt("endlessSave1", 45);
+		Game.Level("Endless1", () => {
+			Game.Scoring();
+			EndlessManager spawner = new GameObject("EndlessManager").AddComponent<EndlessManager>();
+			string[] kinds = { "small", "heavySmall", "large", "heavyLarge", "ghost", "fire", "shielder" };
+			GameObject[] prefabs = new GameObject[7];
+			for (int i = 0; i < 7; i++) {
+				prefabs[i] = StandIn.Prefab(Game.Cube(cubeEnemy.CubeSize.small, Vector3.zero).gameObject);
+				prefabs[i].name = kinds[i];
+			}
+			spawner.cubeSmall = prefabs[0]; spawner.cubeHeavySmall = prefabs[1]; spawner.cubeLarge = prefabs[2]; spawner.cubeHeavyLarge = prefabs[3];
+			spawner.cubeGhost = prefabs[4]; spawner.cubeFire = prefabs[5]; spawner.cubeShielder = prefabs[6];
+			for (int i = 0; i < 3; i++) Game.Make("spawnPoint" + i, new Vector3(-10 + 10 * i, 0, 40), "endlessSP");
+		});
+		Assert.Equal(45, LevelManager.levelKillCount);
+		Assert.Equal(45, Game.Number(GameObject.FindGameObjectWithTag("scoreLives").transform, 0.0292968750f));
+		StandIn.Run(1.9f);
+		Assert.Empty(StandIn.FindAll<cubeEnemy>());
+		StandIn.Run(0.2f);
+		cubeEnemy first = StandIn.FindAll<cubeEnemy>()[0];
+		Assert.Contains(first.name, new[] { "small(Clone)", "heavySmall(Clone)" });
+		Assert.Equal(1.25f, first.speed);
+		Assert.Equal(40f, first.transform.position.z);
+		LevelManager.levelKillCount = 400;
+		StandIn.Run(3);
+		Assert.Equal(400, PlayerPrefs.GetInt("endlessSave1"));
+		StandIn.Run(2);
+		Assert.Equal(1.7f, StandIn.FindAll<cubeEnemy>()[2].speed);
+
+		// No more than 40 cubes, and nothing spawns or saves once spawning stops.
+		for (int i = 0; i < 40; i++) Game.Cube(cubeEnemy.CubeSize.small, new Vector3(i * 2 - 40, 0, 80), cubeEnemy.CubeState.still);
+		int count = StandIn.FindAll<cubeEnemy>().Length;
+		StandIn.Run(4);
+		Assert.Equal(count, StandIn.FindAll<cubeEnemy>().Length);
+		LevelManager.spawnActive = false;
+		LevelManager.levelKillCount = 401;
+		foreach (cubeEnemy c in StandIn.FindAll<cubeEnemy>()) Object.Destroy(c.gameObject);
+		StandIn.Run(6);
+		Assert.Empty(StandIn.FindAll<cubeEnemy>());
+		Assert.Equal(400, PlayerPrefs.GetInt("endlessSave1"));
+	}
+
+	[Fact]
+	public void TheBossFaceFollowsTheCubesLeftAndItsLaunchersThrowThem()
+	{
+		Game.Reset();
+		Game.Level("Level4_10", () => {
+			Game.Scoring();
+			GameObject face = Game.Make("boss", new Vector3(0, 10, 60));
+			foreach (string part in new[] { "M1", "M2", "M3", "M4", "R1", "R3", "L1", "L3" }) Game.Make(part, Vector3.zero, "Untagged", 0, face.transform);
+			face.AddComponent<boss>();
+			for (int i = 1; i <= 4; i++) Game.Make("launcher" + i, new Vector3(-15 + 6 * i, 0, 40)).AddComponent<launcher>();
+			Game.Cube(cubeEnemy.CubeSize.large, new Vector3(20, 0, 30), cubeEnemy.CubeState.still);
+			for (int i = 0; i < 4; i++) Game.Cube(cubeEnemy.CubeSize.small, new Vector3(-20 + 3 * i, 0, 30), cubeEnemy.CubeState.still);
+		});
+		Transform face2 = GameObject.Find("boss").transform;
+		StandIn.Run(1.1f);
+		Assert.Equal(.162f, face2.Find("L1").localPosition.y, 3);
+		Assert.Equal(.225f, face2.Find("R3").localPosition.y, 3);
+		Assert.Equal(-.054f, face2.Find("M4").localPosition.y, 3);
+		cubeEnemy[] cubes = StandIn.FindAll<cubeEnemy>();
+		cubes[0].transform.position = new Vector3(20, -11, 30);
+		StandIn.Run(1);
+		Assert.Equal(.225f - 4f / 9 * .063f, face2.Find("R1").localPosition.y, 3);
+		Assert.Equal(-.117f + 4f / 9 * .04f, face2.Find("M2").localPosition.y, 3);
+
+		// From 5 s on, each second a free launcher takes the next cube and holds it above itself.
+		launcher first = (launcher)GameObject.Find("launcher1").GetComponent("launcher");
+		Game.Until(() => first.launcherState == 1, 4);
+		Assert.Equal(new Vector3(-9, 2.2f, 41.2f), cubes[1].transform.position);
+		Assert.Equal(cubeEnemy.CubeState.still, cubes[1].cubeState);
+		Assert.False(cubes[1].transform.Find("shadowCube").renderer.enabled);
+		Game.Until(() => ((launcher)GameObject.Find("launcher2").GetComponent("launcher")).launcherState == 1, 3);
+		Assert.Equal(new Vector3(-3, 2.2f, 41.2f), cubes[2].transform.position);
+
+		// Within 2 to 6 s the cube is thrown at the player; 2 to 6 s later the launcher is free.
+		Game.Until(() => cubes[1].cubeState == cubeEnemy.CubeState.move, 6.1f);
+		Assert.True(cubes[1].rigidbody.velocity.z < -100 && cubes[1].rigidbody.velocity.y > 100);
+		Assert.True(cubes[1].transform.Find("shadowCube").renderer.enabled);
+		Game.Until(() => first.launcherState == 0, 6.1f);
 	}
 }
