@@ -73,11 +73,10 @@ namespace UnityEngine
 	{
 		// What plays now: the clip name, "" for the default clip, null when stopped.
 		public string playing { get; private set; }
-		public int rewinds { get; private set; }
 		public bool Play() { playing = ""; return true; }
 		public bool Play(string animationName) { playing = animationName; return true; }
 		public void Stop() { playing = null; }
-		public void Rewind() { rewinds++; }
+		public void Rewind() { }
 	}
 
 	public class ParticleEmitter : Component
@@ -218,7 +217,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public static class Physics

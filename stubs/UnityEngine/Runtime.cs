@@ -73,7 +73,7 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape = 27, Space = 32 }
+	public enum KeyCode { None, Escape = 27 }
 
 	public struct Touch
 	{
