@@ -31,6 +31,10 @@ public class EndTests
 		Level("Level1_2", () => {
 			Game.Cube(cubeEnemy.CubeSize.small, new Vector3(5, 0, 20));
 			Game.Cube(cubeEnemy.CubeSize.small, new Vector3(-5, 0, 20));
+			GameObject shatter = new GameObject("livesShatter");
+			Game.Make("piece", Vector3.zero, "Untagged", 0, shatter.transform).AddComponent<Rigidbody>();
+			shatter.AddComponent<livesShatter>();
+			((mainCamera)GameObject.Find("mainCameraParent").GetComponent("mainCamera")).livesShatter = StandIn.Prefab(shatter);
 		});
 		cubeEnemy[] cubes = StandIn.FindAll<cubeEnemy>();
 		Game.Hit(Game.Launch("button"), cubes[0].gameObject);
@@ -42,6 +46,10 @@ public class EndTests
 		Assert.Equal(2, LevelManager.levelLives);
 		Assert.True(Game.Sound("damageSound1").isPlaying);
 		Assert.NotEqual(0f, camera.localEulerAngles.z);
+		GameObject shattered = GameObject.Find("livesShatter(Clone)");
+		Assert.Equal(camera.position, shattered.transform.position);
+		StandIn.Run(3.1f);
+		Assert.True(shattered == null);
 		Ram(cubes[1]);
 		Assert.Null(GameObject.Find("cubeEndParent(Clone)"));
 		Ram(cubes[1]);
