@@ -43,6 +43,7 @@ public class bulletTime : MonoBehaviour
 				if (Time.timeScale >= 1)
 				{
 					Time.timeScale = 1.0f;
+					AudioManager.instance.boomExplosionSound.audio.pitch = Time.timeScale;
 					bulletTimeStep = 0;
 				}
 			}

@@ -233,8 +233,13 @@ public class TitleTests
 		Assert.Equal("BoxSelect", Application.loadedLevelName);
 		Assert.True(Game.Sound("buttonSound").isPlaying);
 
+		// A touch taps as the mouse does.
 		Title();
-		Tap("buttonInfo");
+		Vector3 info = Game.ScreenPoint(Find("buttonInfo").gameObject);
+		StandIn.Touch(info, TouchPhase.Began);
+		StandIn.Frame();
+		StandIn.Touch(info, TouchPhase.Ended);
+		StandIn.Frame();
 		Assert.Equal("Credits", Application.loadedLevelName);
 
 		GameManager.instance.totalMoneyPoints = 999;

@@ -246,6 +246,7 @@ public class SphereTests
 		Assert.Equal(0.2f, Time.timeScale);
 		StandIn.Run(1);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, AudioManager.instance.boomExplosionSound.audio.pitch);
 	}
 }
 
