@@ -22,11 +22,11 @@ public class cubeEndParent : MonoBehaviour {
 
 		if (GM.boxSelected > 0) {
 			passed = LevelManager.levelLives > 0;
-			// the average combo multiplier; 4 is the perfect star
-			stars = LevelManager.levelScore / baselineScore;
-			if (stars < 1) stars = 1;
-			if (stars > 4) stars = 4;
 			if (passed) {
+				// the average combo multiplier; 4 is the perfect star
+				stars = LevelManager.levelScore / baselineScore;
+				if (stars < 1) stars = 1;
+				if (stars > 4) stars = 4;
 				int theIndex = (GM.currentBox - 1) * 10 + GM.currentLevel;
 				if (stars > GM.LevelStars[theIndex]) GM.LevelStars[theIndex] = stars;
 				if (LevelManager.levelScore > GM.PlayerScores[theIndex]) GM.PlayerScores[theIndex] = LevelManager.levelScore;

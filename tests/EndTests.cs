@@ -62,6 +62,7 @@ public class EndTests
 		Assert.Equal(new[] { 0, 0 }, new[] { game.LevelStars[2], game.PlayerScores[2] });
 		Assert.Equal(100, game.totalMoneyPoints);
 		Assert.Equal(100, PlayerPrefs.GetInt("totalMoneyPoints"));
+		Assert.False(Game.Sound("starBlingSound1").isPlaying);
 		Assert.True(TurnedIn("failButtonsLeft") && TurnedIn("failButtonsRight"));
 		Assert.False(TurnedIn("passButtonsLeft") || TurnedIn("buttonsLeft"));
 	}
