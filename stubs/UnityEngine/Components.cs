@@ -94,8 +94,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; }
-		public static int height { get; internal set; }
+		public static int width { get; internal set; } = 960;
+		public static int height { get; internal set; } = 640;
 	}
 
 	// A perspective view along its transform's forward.

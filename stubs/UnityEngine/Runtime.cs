@@ -19,8 +19,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string loadedLevelName { get; internal set; }
-		public static RuntimePlatform platform { get; internal set; }
+		public static string loadedLevelName { get; internal set; } = "";
+		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate = -1;
