@@ -247,7 +247,7 @@ namespace UnityEngine
 				float d;
 				if (Intersect(ray, c.min, c.max, out d) && d <= best) {
 					best = d;
-					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;
