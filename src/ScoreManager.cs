@@ -160,7 +160,7 @@ public class ScoreManager : MonoBehaviour
 			if (GameManager.instance.boxSelected > 0)
 			{
 				string levelUnlocked = "Level"+GameManager.instance.currentBox+"_"+GameManager.instance.currentLevel;
-				if ((levelUnlocked == "Level3_10")&& (!theEndSpawned))
+				if ((levelUnlocked == "Level3_10")&& (!theEndSpawned)&& (LevelManager.levelLives > 0))
 				{
 					theEndSpawned = true;
 					Vector3 spawnPos = new Vector3(0, 0, 26);

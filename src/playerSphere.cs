@@ -165,6 +165,7 @@ public class playerSphere : MonoBehaviour
 				Vector3 currentPos = new Vector3(transform.position.x,transform.position.y + .2f,transform.position.z);
 				GameObject breakClone = (GameObject) Instantiate(decoyBreak, currentPos, Quaternion.identity);
 				breakClone.transform.rotation = transform.rotation;
+				LevelManager.enemyTarget = GameObject.FindGameObjectWithTag("mainCameraParent");
 				
 				DestroySphere(1.0f);
 			}

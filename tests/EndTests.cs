@@ -103,9 +103,17 @@ public class EndTests
 	}
 
 	[Fact]
-	public void OnTheLastLevelTheEndComesFirstThenTheResult()
+	public void OnTheLastLevelAPassBringsTheEndFirstAndALossTheResultAtOnce()
 	{
 		Game.Reset();
+		Level("Level3_10", () => Game.Cube(cubeEnemy.CubeSize.small, new Vector3(5, 0, 20)));
+		cubeEnemy rammer = StandIn.FindAll<cubeEnemy>()[0];
+		Ram(rammer); Ram(rammer); Ram(rammer);
+		Assert.Null(GameObject.Find("theEndParent(Clone)"));
+		Assert.NotNull(GameObject.Find("cubeEndParent(Clone)"));
+		Assert.Equal(0, GameManager.instance.LevelStars[30]);
+		Assert.True(TurnedIn("failButtonsLeft") && TurnedIn("failButtonsRight"));
+
 		Level("Level3_10", () => Game.Cube(cubeEnemy.CubeSize.small, new Vector3(5, 0, 20)));
 		GameObject sphere = Game.Launch("button");
 		GameObject spare = (GameObject)Object.Instantiate(sphere, new Vector3(40, 0, 0), Quaternion.identity);

@@ -382,6 +382,7 @@ public class SpecialSphereTests
 		StandIn.Frame();
 		Assert.True(decoy == null);
 		Assert.NotNull(GameObject.Find("decoyBreak(Clone)"));
+		Assert.Same(cameraParent, LevelManager.enemyTarget);
 		cube.transform.position = new Vector3(0, 0, 20);
 		StandIn.Run(3);
 		Assert.Same(cameraParent, LevelManager.enemyTarget);
