@@ -5,6 +5,7 @@
  * them with a counter per group. Some groups skip a variant that is still playing instead of
  * restarting it.
  */
+using System.Reflection;
 using UnityEngine;
 
 public class AudioManager : MonoBehaviour {
@@ -13,8 +14,8 @@ public class AudioManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The first access searches the scene for an AudioManager and caches it. If none exists, a new
-	/// "Audio Manager" object is created with this component, and its Awake then looks up the same
-	/// child names.
+	/// "Audio Manager" object is created with one child per sound field, each with an AudioSource
+	/// and no clip, so that its Awake finds them and the sounds play silently.
 	/// </summary>
 	public static AudioManager instance{
 		get{
@@ -26,7 +27,13 @@ public class AudioManager : MonoBehaviour {
 					if( Application.isEditor && !Application.isPlaying ){
 						Debug.Log("Need an AudioManagerin the scene.");	
 					}
-					l_Instance = new GameObject("Audio Manager").AddComponent(typeof( AudioManager )) as AudioManager;
+					GameObject audioManagerGO = new GameObject("Audio Manager");
+					foreach( FieldInfo sound in typeof( AudioManager ).GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic )){
+						if( sound.FieldType == typeof( GameObject )){
+							new GameObject( sound.Name ).AddComponent( typeof( AudioSource )).transform.parent = audioManagerGO.transform;
+						}
+					}
+					l_Instance = audioManagerGO.AddComponent(typeof( AudioManager )) as AudioManager;
 				}
 			}
 			return l_Instance;

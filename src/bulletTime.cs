@@ -27,13 +27,13 @@ public class bulletTime : MonoBehaviour
 				if (Time.timeScale <= bulletTimeScale)
 				{
 					bulletTimeStep = 2;
+					StartCoroutine( "bulletTimeWait" );
 				}
 			}
 			else if (bulletTimeStep == 2)
 			{
 				Time.timeScale = bulletTimeScale;
 				AudioManager.instance.boomExplosionSound.audio.pitch = Time.timeScale*1.25f;
-				StartCoroutine( "bulletTimeWait" );
 
 			}
 			else if (bulletTimeStep == 3)

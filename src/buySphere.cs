@@ -111,7 +111,7 @@ public class buySphere : MonoBehaviour {
 	void OnTouchEnd() {
 		if(gameObject.name == "buttonNormal" ) {
 			
-			if(sphereCount < 3) {
+			if(GameManager.instance.sphereNormalLevel < 3) {
 				AudioManager.instance.playButtonSound();
 				
 				sphereCount = GameManager.instance.sphereNormalLevel;
@@ -179,7 +179,7 @@ public class buySphere : MonoBehaviour {
 			transform.Find("buttonNormalSplitter2").gameObject.renderer.enabled = false;
 			transform.Find("sphereCount").gameObject.renderer.enabled = false;
 			Transform priceBuyTrans = transform.Find("buyPrice");
-			priceBuyTrans.localPosition = new Vector3(priceBuyTrans.position.x, -50, 0);
+			priceBuyTrans.localPosition = new Vector3(priceBuyTrans.localPosition.x, -50, 0);
 			transform.Find("unlock/unlockBlue").gameObject.renderer.enabled = true;
 			transform.Find("unlock/unlockBlue2").gameObject.renderer.enabled = false;
 		}

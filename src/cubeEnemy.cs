@@ -118,6 +118,7 @@ public class cubeEnemy : MonoBehaviour
         if (transform.position.y<= -10f)
         {
             DestroyCube(gameObject);
+            if (cubeSize == CubeSize.mini) Destroy(gameObject);
         }
 
         xRot = Mathf.Round(transform.eulerAngles.x);
@@ -249,7 +250,7 @@ public class cubeEnemy : MonoBehaviour
 
     void OnTriggerExit(Collider otherObject)
     {
-        gapCount--;
+        if (otherObject.gameObject.tag == "gap") gapCount--;
         if (otherObject.gameObject.tag == "gap" && gapCount<=0)
         {
             if (cubeSize == CubeSize.huge)

@@ -108,7 +108,7 @@ public class menuPause : MonoBehaviour
 			achievementText = GameObject.FindGameObjectWithTag ("achievementText");
 
 			achievement.transform.localPosition = new Vector3(achievement.transform.localPosition.x,achievement.transform.localPosition.y - 50,achievement.transform.localPosition.z );
-			achievementText.transform.position = new Vector3(achievementText.transform.localPosition.x,achievementText.transform.localPosition.y - 50,achievementText.transform.localPosition.z );
+			achievementText.transform.localPosition = new Vector3(achievementText.transform.localPosition.x,achievementText.transform.localPosition.y - 50,achievementText.transform.localPosition.z );
 			
 
 			GameObject otherObject = GameObject.FindGameObjectWithTag ("achievement"); 
@@ -144,7 +144,7 @@ public class menuPause : MonoBehaviour
 			achievementText = GameObject.FindGameObjectWithTag ("achievementText");
 			
 			achievement.transform.localPosition = new Vector3(achievement.transform.localPosition.x,achievement.transform.localPosition.y + 50,achievement.transform.localPosition.z );
-			achievementText.transform.position = new Vector3(achievementText.transform.localPosition.x,achievementText.transform.localPosition.y + 50,achievementText.transform.localPosition.z );
+			achievementText.transform.localPosition = new Vector3(achievementText.transform.localPosition.x,achievementText.transform.localPosition.y + 50,achievementText.transform.localPosition.z );
 
 			bulletTimeManagerGO = GameObject.FindGameObjectWithTag ("bulletTimeManager"); 
 			bulletTime BT = (bulletTime) bulletTimeManagerGO.GetComponent ("bulletTime");

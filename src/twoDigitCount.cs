@@ -54,6 +54,8 @@ public class twoDigitCount : MonoBehaviour
 			digits[i] = int.Parse(theLetter);
 		}
 		
+		// a one-digit score hides the second digit that a longer one showed
+		digitObjects[1].renderer.enabled = false;
 		for(int i=0; i < strScore.Length; i++){
 			
 			digitObjects[i].renderer.enabled = true;

@@ -450,10 +450,15 @@ public class PauseAndTutorialTests
 		Transform banner = GameObject.FindGameObjectWithTag("achievement").transform;
 		bulletTime BT = (bulletTime)GameObject.FindGameObjectWithTag("bulletTimeManager").GetComponent("bulletTime");
 		float bannerY = banner.localPosition.y;
+		// The banner's text, held by a parent away from the origin, moves with it.
+		Transform text = GameObject.FindGameObjectWithTag("achievementText").transform;
+		text.parent = Game.Make("achievementTexts", new Vector3(0, 1, 0)).transform;
+		Vector3 textAt = text.localPosition;
 		Game.Tap(Menu("menuPause"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(mainCamera.isMenuOn && BT.isMenuOpen);
 		Assert.Equal(bannerY - 50, banner.localPosition.y, 0.001f);
+		Assert.Equal(textAt - new Vector3(0, 50, 0), text.localPosition);
 		BT.bulletTimeStep = 1;
 		StandIn.Frame();
 		Assert.Equal(0f, Time.timeScale);
@@ -464,6 +469,7 @@ public class PauseAndTutorialTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(mainCamera.isMenuOn || BT.isMenuOpen);
 		Assert.Equal(bannerY, banner.localPosition.y, 0.001f);
+		Assert.Equal(textAt, text.localPosition);
 		StandIn.Run(0.5f);
 		Assert.Equal(new Vector3(.42f, .42f, 0), Menu("menuTop").transform.localPosition);
 

@@ -116,7 +116,8 @@ public class AimTests
 		Game.Tap(settings.Find("buttonCalibrateInvert").gameObject);
 		Assert.Equal(1, GameManager.instance.swipeOrTilt);
 
-		// Tilt: calibrated where the device is held, then the accelerometer sets the angles.
+		// Tilt: calibrated where the device is held, then the accelerometer sets the angles; tipped
+		// forward alone, it leaves the camera facing ahead.
 		StandIn.Run(1);
 		StandIn.Acceleration(new Vector3(0, 0, -1));
 		Game.Tap(settings.Find("buttonSwipeOrTilt").gameObject);
@@ -128,6 +129,7 @@ public class AimTests
 		Assert.InRange(cameraParent.localEulerAngles.x, 1f, 17f);
 		StandIn.Run(5);
 		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
+		Assert.Equal(0f, cameraParent.localEulerAngles.y, 0);
 		Game.Drag(pad, new Vector3(100, 0, 0));
 		Assert.Equal(18f, cameraParent.localEulerAngles.x, 0);
 	}

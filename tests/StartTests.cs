@@ -25,6 +25,19 @@ public class StartTests
 	}
 
 	[Fact]
+	public void ASceneWithNoAudioManagerGetsOneWhoseSoundsPlayWithoutClips()
+	{
+		Game.Reset();
+		AudioManager audio = AudioManager.instance;
+		StandIn.Frame();
+		audio.playButtonSound();
+
+		Assert.Equal(new[] { audio }, StandIn.FindAll<AudioManager>());
+		Assert.True(audio.transform.Find("titleMusic").audio.isPlaying);
+		Assert.True(audio.transform.Find("buttonSound").audio.isPlaying);
+	}
+
+	[Fact]
 	public void SavedProgressLoadsBackIntoAFreshGameManager()
 	{
 		Game.Reset();
