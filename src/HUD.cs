@@ -16,12 +16,12 @@ public class HUD : MonoBehaviour
 	
 	void Start()
 	{
-		buttonsLeft = (GameObject)transform.Find("buttonsLeft").gameObject;
-		buttonsRight = (GameObject)transform.Find("buttonsRight").gameObject;
-		passButtonsLeft = (GameObject)transform.Find("passButtonsLeft").gameObject;
-		passButtonsRight = (GameObject)transform.Find("passButtonsRight").gameObject;
-		failButtonsLeft = (GameObject)transform.Find("failButtonsLeft").gameObject;
-		failButtonsRight = (GameObject)transform.Find("failButtonsRight").gameObject;
+		buttonsLeft = transform.Find("buttonsLeft").gameObject;
+		buttonsRight = transform.Find("buttonsRight").gameObject;
+		passButtonsLeft = transform.Find("passButtonsLeft").gameObject;
+		passButtonsRight = transform.Find("passButtonsRight").gameObject;
+		failButtonsLeft = transform.Find("failButtonsLeft").gameObject;
+		failButtonsRight = transform.Find("failButtonsRight").gameObject;
 		
 		rotateButtons(rotateBallButtons,rotatePassButtons,rotateFailButtons);
 	}

@@ -44,7 +44,7 @@ public class ParticlePopper : MonoBehaviour {
 			// Unity's object-to-bool check is false for a destroyed object, so each slot spawns
 			// again only after its previous clone is gone. It spawns at most once per cycle.
 			if( !clone1 ){
-				clone1 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity ) as GameObject;
+				clone1 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity );
 			}
 		}
 		if( (Time.fixedTime - startTime) >= 10.0f ){
@@ -54,7 +54,7 @@ public class ParticlePopper : MonoBehaviour {
 
 			Vector3 spawnPos = new Vector3( transform.position.x+addX, transform.position.y+addY, transform.position.z+addZ );			
 			if( !clone2 ){
-				clone2 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity ) as GameObject;
+				clone2 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity );
 			}
 
 		}if( (Time.fixedTime - startTime) >= 15.0f ){
@@ -64,7 +64,7 @@ public class ParticlePopper : MonoBehaviour {
 
 			Vector3 spawnPos = new Vector3( transform.position.x+addX, transform.position.y+addY, transform.position.z+addZ );			
 			if( !clone3 ){
-				clone3 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity ) as GameObject;
+				clone3 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity );
 			}
 
 			
@@ -75,7 +75,7 @@ public class ParticlePopper : MonoBehaviour {
 
 			Vector3 spawnPos = new Vector3( transform.position.x+addX, transform.position.y+addY, transform.position.z+addZ );			
 			if( !clone4 ){
-				clone4 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity ) as GameObject;
+				clone4 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity );
 			}
 
 		}if( (Time.fixedTime - startTime) >= 25.0f ){
@@ -85,7 +85,7 @@ public class ParticlePopper : MonoBehaviour {
 
 			Vector3 spawnPos = new Vector3( transform.position.x+addX, transform.position.y+addY, transform.position.z+addZ );			
 			if( !clone5 ){
-				clone5 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity ) as GameObject;
+				clone5 = (GameObject)Instantiate( boom1, spawnPos, Quaternion.identity );
 			}
 			
 			// Resetting the start time at 25 seconds starts the next cycle. All thresholds then

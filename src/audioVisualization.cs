@@ -13,7 +13,7 @@ public class audioVisualization : MonoBehaviour
 		for (int i=0; i < 12; i++)
 		{ 
 			string stringNum = i.ToString();
-			colorCubes[i] = (GameObject)GameObject.Find("colorCube"+stringNum);
+			colorCubes[i] = GameObject.Find("colorCube"+stringNum);
 		}			  
 	}
 	

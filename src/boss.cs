@@ -42,14 +42,14 @@ public class boss : MonoBehaviour
 		countCubes();
 		cubeCountStart = cubeCount;
 
-		M1 = (GameObject)transform.Find("M1").gameObject;
-		M2 = (GameObject)transform.Find("M2").gameObject;
-		M3 = (GameObject)transform.Find("M3").gameObject;
-		M4 = (GameObject)transform.Find("M4").gameObject;
-		R1 = (GameObject)transform.Find ("R1").gameObject;
-		R3 = (GameObject)transform.Find ("R3").gameObject;
-		L1 = (GameObject)transform.Find ("L1").gameObject;
-		L3 = (GameObject)transform.Find ("L3").gameObject;
+		M1 = transform.Find("M1").gameObject;
+		M2 = transform.Find("M2").gameObject;
+		M3 = transform.Find("M3").gameObject;
+		M4 = transform.Find("M4").gameObject;
+		R1 = transform.Find ("R1").gameObject;
+		R3 = transform.Find ("R3").gameObject;
+		L1 = transform.Find ("L1").gameObject;
+		L3 = transform.Find ("L3").gameObject;
 		
 		StartCoroutine( LaunchDelay() );
 	}
