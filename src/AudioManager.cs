@@ -383,15 +383,15 @@ public class AudioManager : MonoBehaviour {
 	/// 1 starts the title music only if it is not already playing, so it does not restart
 	/// mid-track. 0 stops it, and any other value does nothing.
 	/// </summary>
-	public void playTitleMusic( int playz ){
-		if( playz == 1 && !titleMusic.audio.isPlaying ){
+	public void playTitleMusic( int toggler ){
+		if( toggler == 1 && !titleMusic.audio.isPlaying ){
 			titleMusic.audio.Play();
-		} else if( playz == 0 ){
+		} else if( toggler == 0 ){
 			titleMusic.audio.Stop();
 		}
 	}
 	
-	private void OnApplicationPause(bool tempbool){
+	private void OnApplicationPause(bool pauseStatus){
 		
 	}
 	

@@ -5,7 +5,7 @@ public class pusher : MonoBehaviour
 {
 	public float speed = 1;
 	public float cubeSize = 1;
-	private float randomy;
+	private float topY;
 	private GameObject enemyTarget;
 	private Vector3 deltaVector;
 	private Vector3 normalVector;
@@ -35,7 +35,7 @@ public class pusher : MonoBehaviour
 		else
 		{
 
-		randomy = centerY + cubeSize;
+		topY = centerY + cubeSize;
 		
 		enemyTarget = LevelManager.enemyTarget;
 
@@ -46,7 +46,7 @@ public class pusher : MonoBehaviour
 		transform.Translate(new Vector3(normalVector.x * .45f,1,normalVector.z * .45f) * Time.deltaTime * speed);
 		
 
-		if(transform.position.y > randomy)
+		if(transform.position.y > topY)
 		{
 			gameObject.active = false;
 		}
