@@ -35,20 +35,20 @@ public class achieve : MonoBehaviour {
 		transform.position = offscreen;
 		achievementTextGO.transform.position = offscreenText;
 		
-		float screenHeight = Screen.width;
-		float screenWidth = Screen.height;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
 		
-		if(screenWidth/screenHeight >= 0.74f) {
+		if(screenHeight/screenWidth >= 0.74f) {
 			onscreenText = new Vector3(0.3181953f, 0.9004101f, 0);
 		}
 	}
 	
-	public void showAchievement(int achieveNumm) {
-		bool isNew = GameManager.instance.Achievements[achieveNumm] != 1;
+	public void showAchievement(int achieveNum) {
+		bool isNew = GameManager.instance.Achievements[achieveNum] != 1;
 		if(isNew) {
-			achievementQueue.Add(achieveNumm);
+			achievementQueue.Add(achieveNum);
 		}
-		GameManager.instance.Achievements[achieveNumm] = 1;
+		GameManager.instance.Achievements[achieveNum] = 1;
 		
 		if(isNew && achievementQueue.Count == 1) {
 			StartCoroutine(FadeAchievement((int)achievementQueue[0]));
