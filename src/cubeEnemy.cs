@@ -285,8 +285,8 @@ public class cubeEnemy : MonoBehaviour
 
                 if (enemyTarget == null) enemyTarget = GameObject.FindGameObjectWithTag("mainCameraParent");
 
-                Vector3 towardsTarget = transform.position - enemyTarget.transform.position;
-                Vector3 targetNormalized = towardsTarget.normalized;
+                Vector3 awayFromTarget = transform.position - enemyTarget.transform.position;
+                Vector3 targetNormalized = awayFromTarget.normalized;
 
                 if (cubeSize == CubeSize.small || cubeSize == CubeSize.shielder || cubeSize == CubeSize.fire)
                 {
@@ -361,8 +361,8 @@ public class cubeEnemy : MonoBehaviour
     {
         if(rigidbody.velocity.y < 1f)
         {
-            Vector3 towardsTarget = transform.position - enemyTarget.transform.position;
-            Vector3 targetNormalized = towardsTarget.normalized;
+            Vector3 awayFromTarget = transform.position - enemyTarget.transform.position;
+            Vector3 targetNormalized = awayFromTarget.normalized;
 
             Vector3 forceVect = new Vector3(targetNormalized.x*-150f, 250f, targetNormalized.z * -150f);
 
