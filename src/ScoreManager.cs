@@ -164,12 +164,12 @@ public class ScoreManager : MonoBehaviour
 				{
 					theEndSpawned = true;
 					Vector3 spawnPos = new Vector3(0, 0, 26);
-					GameObject cubeEnd = (GameObject)Instantiate(theEndParent, spawnPos, Quaternion.identity);
+					Instantiate(theEndParent, spawnPos, Quaternion.identity);
 				}
 				else
 				{
 					Vector3 spawnPos = new Vector3(0, 0, 0);
-					GameObject cubeEnd = (GameObject)Instantiate(cubeEndParent, spawnPos, Quaternion.identity);
+					Instantiate(cubeEndParent, spawnPos, Quaternion.identity);
 					endGameSpawned = true;
 				}
 				
@@ -177,7 +177,7 @@ public class ScoreManager : MonoBehaviour
 			else if (GameManager.instance.boxSelected < 0)
 			{
 				Vector3 spawnPos = new Vector3(0, 0, 0);
-				GameObject cubeEnd = (GameObject)Instantiate(cubeEndParentEndless, spawnPos, Quaternion.identity);
+				Instantiate(cubeEndParentEndless, spawnPos, Quaternion.identity);
 				endGameSpawned = true;
 			}
 			

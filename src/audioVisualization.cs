@@ -28,7 +28,6 @@ public class audioVisualization : MonoBehaviour
 		if (audioVizStep == 0)
 		{
 			int WindowSize = 0;	
-			float rmsValue = 0;
 		
 			AudioListener.GetSpectrumData(samples, 0, FFTWindow.Triangle);
 		

@@ -7,7 +7,7 @@ public class cubeShielder : MonoBehaviour
     void Start()
     {
         Vector3 farPlacement = new Vector3(transform.position.x, -500f, transform.position.z);
-        GameObject shieldClone = (GameObject)Instantiate(cubeShield, farPlacement, Quaternion.identity);
+        Instantiate(cubeShield, farPlacement, Quaternion.identity);
     }
 
     void Update()

@@ -50,7 +50,6 @@ public class launcher : MonoBehaviour {
 		float ranX = Random.Range(-1f, 1f);
 
 		Vector3 launchVect = new Vector3(ranX, 0f, -1f);
-		Vector3 launchVectNorm = launchVect.normalized;
 
 		Vector3 jumpVector = new Vector3(launchVect.x, 1.25f, launchVect.z) * 150;
 

@@ -26,7 +26,6 @@ public class levelBox : MonoBehaviour {
 		// 13, and level 1 of a box uses the slot just after level 10 of the box before.
 		int theIndex = ((boxSelected-1)*10)+levelNum;
 		int theLevelStar = GameManager.instance.LevelStars[theIndex];
-		int thePlayerScore = GameManager.instance.PlayerScores[theIndex];
 		
 		GameObject theStar1 = transform.Find("star1").gameObject;
 		GameObject theStar2 = transform.Find("star2").gameObject;

@@ -274,7 +274,7 @@ public class playerSphere : MonoBehaviour
 		
 		if(playerType == PlayerType.ice)
 		{
-			GameObject particleIcedClone = (GameObject) Instantiate(particleIcedPrefab, transform.position, Quaternion.identity);
+			Instantiate(particleIcedPrefab, transform.position, Quaternion.identity);
 			
 		}
 		else if(playerType == PlayerType.boom){
