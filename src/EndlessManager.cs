@@ -105,8 +105,7 @@ public class EndlessManager : MonoBehaviour
 	void chooseCube(float small, float heavysmall, float large, float heavylarge, float ghost, float fire, float shielder, float speedy)
 	{
 		float randPoint = Random.Range(0f,100f);
-		float randSP = Random.Range (1, spawnPoints.Length + 1); 
-		int randSpawn = Mathf.RoundToInt(randSP);
+		int randSpawn = Random.Range (1, spawnPoints.Length + 1);
 		
 		currentSP = spawnPoints[randSpawn-1];
 		

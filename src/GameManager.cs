@@ -271,6 +271,6 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.DeleteKey("endlessSave3");
 		}
 
-	} // blanke saved enless kill count
+	} // blank saved endless kill count
 	
 }  
