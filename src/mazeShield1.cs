@@ -88,8 +88,8 @@ public class mazeShield1 : MonoBehaviour
 	
 	IEnumerator goUp()
 	{
-		float ranDown = Random.Range(3.0f, 10.0f);
-		yield return new WaitForSeconds(ranDown);
+		float ranUp = Random.Range(3.0f, 10.0f);
+		yield return new WaitForSeconds(ranUp);
 		shieldDir = 1;
 		
 	}

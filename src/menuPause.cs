@@ -6,8 +6,8 @@ public class menuPause : MonoBehaviour
 	private GameObject menuTop;
 	private int moveMenuBottom;
 	private int moveMenuTop;
-	private float menuBottomPosZ = .42f;
-	private float menuTopPosZ = .42f;
+	private float menuBottomPos = .42f;
+	private float menuTopPos = .42f;
 	private float menuSpeed = 0.02f;
 
 	private GameObject achievement;
@@ -28,49 +28,49 @@ public class menuPause : MonoBehaviour
 	
 		if(moveMenuBottom == 1)
 		{
-			menuBottomPosZ = menuBottomPosZ - menuSpeed;
-			if(menuBottomPosZ <= 0)
+			menuBottomPos = menuBottomPos - menuSpeed;
+			if(menuBottomPos <= 0)
 			{
-				menuBottomPosZ = 0;
+				menuBottomPos = 0;
 				moveMenuBottom = 0;
 			}
-			menuBottom.transform.localPosition = new Vector3(menuBottomPosZ,menuBottomPosZ,0);
+			menuBottom.transform.localPosition = new Vector3(menuBottomPos,menuBottomPos,0);
 		}
 		
 		if(moveMenuBottom == -1)
 		{
-			menuBottomPosZ = menuBottomPosZ + menuSpeed;
-			if(menuBottomPosZ >= .42f)
+			menuBottomPos = menuBottomPos + menuSpeed;
+			if(menuBottomPos >= .42f)
 			{
-				menuBottomPosZ = .42f;
+				menuBottomPos = .42f;
 				moveMenuBottom = 0;
 			}
-			menuBottom.transform.localPosition = new Vector3(menuBottomPosZ,menuBottomPosZ,0);
+			menuBottom.transform.localPosition = new Vector3(menuBottomPos,menuBottomPos,0);
 		}
 		
 		
 		
 		if(moveMenuTop == 1)
 		{
-			menuTopPosZ = menuTopPosZ - menuSpeed;
-			if(menuTopPosZ <= 0)
+			menuTopPos = menuTopPos - menuSpeed;
+			if(menuTopPos <= 0)
 			{
-				menuTopPosZ = 0;
+				menuTopPos = 0;
 				moveMenuTop = 0;
 			}
-			menuTop.transform.localPosition = new Vector3(menuTopPosZ,menuTopPosZ,0);
+			menuTop.transform.localPosition = new Vector3(menuTopPos,menuTopPos,0);
 		}
 		
 		if(moveMenuTop == -1)
 		{
-			menuTopPosZ = menuTopPosZ + menuSpeed;
+			menuTopPos = menuTopPos + menuSpeed;
 
-			if(menuTopPosZ >= .42f)
+			if(menuTopPos >= .42f)
 			{
-				menuTopPosZ = .42f;
+				menuTopPos = .42f;
 				moveMenuTop = 0;
 			}
-			menuTop.transform.localPosition = new Vector3(menuTopPosZ,menuTopPosZ,0);
+			menuTop.transform.localPosition = new Vector3(menuTopPos,menuTopPos,0);
 		}
 
 
@@ -98,8 +98,8 @@ public class menuPause : MonoBehaviour
 			menuClose.transform.localPosition = new Vector3(-.04f,-.04f,0);
 			
 			
-			menuBottomPosZ = menuBottom.transform.localPosition.y;
-			menuTopPosZ = menuTop.transform.localPosition.y;
+			menuBottomPos = menuBottom.transform.localPosition.y;
+			menuTopPos = menuTop.transform.localPosition.y;
 			moveMenuBottom = 1;
 			moveMenuTop = 1;
 
@@ -111,8 +111,6 @@ public class menuPause : MonoBehaviour
 			achievementText.transform.localPosition = new Vector3(achievementText.transform.localPosition.x,achievementText.transform.localPosition.y - 50,achievementText.transform.localPosition.z );
 			
 
-			GameObject otherObject = GameObject.FindGameObjectWithTag ("achievement"); 
-			achieve AC = (achieve) otherObject.GetComponent ("achieve");
 
 			bulletTimeManagerGO = GameObject.FindGameObjectWithTag ("bulletTimeManager"); 
 			bulletTime BT = (bulletTime) bulletTimeManagerGO.GetComponent ("bulletTime");
@@ -134,8 +132,8 @@ public class menuPause : MonoBehaviour
 			transform.localPosition = new Vector3(.5f,-.04f,0);
 			menuPause.transform.localPosition = new Vector3(-.04f,-.04f,0);
 
-			menuBottomPosZ = menuBottom.transform.localPosition.y;
-			menuTopPosZ = menuTop.transform.localPosition.y;
+			menuBottomPos = menuBottom.transform.localPosition.y;
+			menuTopPos = menuTop.transform.localPosition.y;
 			moveMenuBottom = -1;
 			moveMenuTop = -1;
 			
