@@ -97,7 +97,7 @@ public class playerSphere : MonoBehaviour
 				Vector3 currentPos = new Vector3(transform.position.x,transform.position.y + .2f,transform.position.z);
 				GameObject breakClone = (GameObject) Instantiate(boomBreak, currentPos, Quaternion.identity);
 				breakClone.transform.rotation = transform.rotation;
-				GameObject sphereExplosionClone = (GameObject) Instantiate(sphereExplosion, currentPos, Quaternion.identity);
+				Instantiate(sphereExplosion, currentPos, Quaternion.identity);
 				
 				
 				
@@ -303,7 +303,7 @@ public class playerSphere : MonoBehaviour
 		Vector3 currentPos = new Vector3(transform.position.x,transform.position.y + .2f,transform.position.z);
 		GameObject breakClone = (GameObject) Instantiate(boomBreak, currentPos, Quaternion.identity);
 		breakClone.transform.rotation = transform.rotation;
-		GameObject sphereExplosionClone = (GameObject) Instantiate(sphereExplosion, currentPos, Quaternion.identity);
+		Instantiate(sphereExplosion, currentPos, Quaternion.identity);
 		
 		DestroySphere(1.0f);
 	}
