@@ -27,7 +27,7 @@ public class audioVisualization : MonoBehaviour
 		}
 		if (audioVizStep == 0)
 		{
-			int WindowSize = 0;	
+			int sampleIndex = 0;	
 		
 			AudioListener.GetSpectrumData(samples, 0, FFTWindow.Triangle);
 		
@@ -38,8 +38,8 @@ public class audioVisualization : MonoBehaviour
 		
 				for (int j = 0 ; j < N; j++)
 				{
-					rmsBand += samples[WindowSize] * (WindowSize + 1);
-					WindowSize++;
+					rmsBand += samples[sampleIndex] * (sampleIndex + 1);
+					sampleIndex++;
 				}
 		
 					rmsBand /= N;

@@ -50,8 +50,8 @@ public class buttonSwipeOrTilt : MonoBehaviour {
 		scriptInstance.setCalibrateInvert();
 
 		mainCameraParent = GameObject.FindGameObjectWithTag("mainCameraParent");
-		mainCamera scriptInstance2 = (mainCamera)mainCameraParent.GetComponent("mainCamera");
-		scriptInstance2.setSwipeOrTilt();
+		mainCamera mainCameraScript = (mainCamera)mainCameraParent.GetComponent("mainCamera");
+		mainCameraScript.setSwipeOrTilt();
 
 
 	}

@@ -65,8 +65,8 @@ public class buySphere : MonoBehaviour {
 		}
 		
 		
-		GameObject theObject1 = transform.Find("sphereCount").gameObject;
-		MeshFilter mf1 = (MeshFilter)theObject1.GetComponent( typeof( MeshFilter ) );
+		GameObject sphereCountGO = transform.Find("sphereCount").gameObject;
+		MeshFilter mf1 = (MeshFilter)sphereCountGO.GetComponent( typeof( MeshFilter ) );
 		mesh1 = mf1.mesh;
 		uvs1 = mesh1.uv;
 		defaultUVs1 = new Vector2[ uvs1.Length ];
@@ -90,10 +90,10 @@ public class buySphere : MonoBehaviour {
 		
 		confirmBoxesTextGO = GameObject.FindGameObjectWithTag("confirmBoxesText");
 		
-		Vector3 location = Camera.mainCamera.ViewportToWorldPoint ( new Vector3(0,0,0.5f) );
-		leftPos = new Vector3(location.x, 1.085f, -2.5f);
-		Vector3 location2 = Camera.mainCamera.ViewportToWorldPoint ( new Vector3(1,0,0.5f) );
-		rightPos = new Vector3(location2.x, 1.085f, -2.5f);
+		Vector3 leftWS = Camera.mainCamera.ViewportToWorldPoint ( new Vector3(0,0,0.5f) );
+		leftPos = new Vector3(leftWS.x, 1.085f, -2.5f);
+		Vector3 rightWS = Camera.mainCamera.ViewportToWorldPoint ( new Vector3(1,0,0.5f) );
+		rightPos = new Vector3(rightWS.x, 1.085f, -2.5f);
 		
 		confirmBoxMove( 0 );
 		confirmBoxes.transform.localPosition = confirmBoxesPos;

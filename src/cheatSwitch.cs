@@ -21,10 +21,10 @@ public class cheatSwitch : MonoBehaviour {
 		cheatCount++;
 		if(cheatCount>=5){
 			GameObject dot = transform.Find("title dot").gameObject;
-			GameObject ss = transform.Find("title s2").gameObject;
+			GameObject s2 = transform.Find("title s2").gameObject;
 			GameObject v = transform.Find("title v").gameObject;
 			dot.renderer.material=iceMaterial;
-			ss.renderer.material=iceMaterial;
+			s2.renderer.material=iceMaterial;
 			v.renderer.material=iceMaterial;
 			AudioManager.instance.playAchievementSound();
 			GameManager.instance.levelStarsMin=-1;
